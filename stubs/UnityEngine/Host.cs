@@ -285,7 +285,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(source.name) { tag = source.tag };
+			var go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
 			go.activeFlag = source.activeFlag;
 			map[source] = go;
 			map[source.transform] = go.transform;

@@ -41,6 +41,8 @@ namespace UnityEngine
 		internal bool isPrefab;
 		internal bool keptOnLoad;
 		public string tag = "Untagged";
+		// Layer 2 is "Ignore Raycast": rays pass through its colliders.
+		public int layer;
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }

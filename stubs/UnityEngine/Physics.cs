@@ -160,6 +160,8 @@ namespace UnityEngine
 			float m = body.mass > 0f ? body.mass : 1f;
 			Vector3 fwd = transform.forward;
 			Vector3 dir = Quaternion.AngleAxis(steerAngle, transform.up) * fwd;
+			// A grounded wheel on level ground pushes along the ground.
+			dir = new Vector3(dir.x, 0f, dir.z).normalized;
 			body.velocity += dir * (motorTorque / (r * m) * dt);
 			float speed = body.velocity.magnitude;
 			if (speed > 0f && brakeTorque > 0f)
@@ -202,7 +204,7 @@ namespace UnityEngine
 			foreach (Collider c in Host.Colliders())
 			{
 				Vector3 min, max;
-				if (!c.Bounds(out min, out max)) continue;
+				if (c.gameObject.layer == 2 || !c.Bounds(out min, out max)) continue;
 				float t;
 				if (RayBox(origin, d, min, max, out t) && t <= best)
 				{

@@ -147,8 +147,8 @@ namespace UnityEngine
 
 	public class GUIElement : Behaviour
 	{
-		public bool HitTest(Vector3 screenPosition) { return ScreenRect().Contains(screenPosition); }
-		internal virtual Rect ScreenRect() { return new Rect(); }
+		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
+		public virtual Rect GetScreenRect() { return new Rect(); }
 	}
 
 	public class GUITexture : GUIElement
@@ -157,7 +157,7 @@ namespace UnityEngine
 		public Texture texture;
 		public Rect pixelInset;
 		// The texture's place on screen: its viewport position plus the pixel inset.
-		internal override Rect ScreenRect()
+		public override Rect GetScreenRect()
 		{
 			Vector3 p = transform.position;
 			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
