@@ -43,8 +43,8 @@ public class Screenfadeinout_CSharp : MonoBehaviour {
 	
 	void UpdateFadOut(){
 		
-		// Lerp only nears the target, so the stop test rarely passes and the fade keeps running.
-		if(transform.guiTexture.color.a >= 1.0f){
+		// Lerp only nears the target, so the fade-out ends once alpha is within 0.01 of it.
+		if(transform.guiTexture.color.a >= 0.99f){
 			bEnding = false;
 			transform.guiTexture.color = black;
 		}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using Xunit;
+
+public class TitleTests : Game
+{
+	static Screenfadeinout_CSharp Fade { get { return Player.Find("Fade").GetComponent<Screenfadeinout_CSharp>(); } }
+
+	[Fact]
+	public void ATouchFadesOutAndLoadsTheMenuWhereTheScreenFadesBackIn()
+	{
+		Scenes.Start(1);
+		player.Run(1f);
+		player.Tap(Centre);
+		player.Run(1f);
+		Assert.True(Fade.GetFadeOut());
+		Assert.True(player.RunUntil(() => Application.loadedLevel == 2, 3f));
+		player.Run(4f);
+		Assert.True(Player.Find("Fade").guiTexture.color.a < 0.1f);
+	}
+
+	[Fact]
+	public void AFadeOutEndsByItself()
+	{
+		Scenes.Start(1);
+		player.Run(0.5f);
+		LevelManager_CSharp.Instance.IsLoadingLevel();
+		player.Run(5f);
+		Assert.False(Fade.GetFadeOut());
+	}
+}
