@@ -499,7 +499,7 @@ public static class Scenes
 		var finish = Obj("Phase End", null, 3000, 0, 0);
 		Box(finish, 4, 40, 40, true);
 		Add<PhaseEnd_CSharp>(finish);
-		var fall = Obj("Kill Zone", null, 3300, 0, 0);
+		var fall = Obj("Kill Zone", null, 3060, 0, 0);
 		Box(fall, 20, 60, 60, true);
 		Add<StopCameraFollow_CSharp>(fall);
 	}

@@ -8,11 +8,8 @@ public class BikeStuck_CSharp : MonoBehaviour {
 		{
 
 			// Forces health to zero when the bike touches the named bridge collider.
-			while( BikeController_CSharp.Instance.GetHealth() > 0 )
-			{
-				BikeController_CSharp.Instance.SetHealth( 0 );
-				print( "I am stuck" );
-			}
+			BikeController_CSharp.Instance.SetHealth( 0 );
+			print( "I am stuck" );
 		}
 	}
 

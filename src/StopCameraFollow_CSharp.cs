@@ -18,9 +18,7 @@ public class StopCameraFollow_CSharp : MonoBehaviour {
 	{
 		if(hit.attachedRigidbody.CompareTag("bike")){
 			cameraScript.SetTarget(null);
-			// Repeats until GetHealth reports zero or less.
-			while(BikeController_CSharp.Instance.GetHealth()>0)
-				BikeController_CSharp.Instance.SetHealth(0);
+			BikeController_CSharp.Instance.SetHealth(0);
 
 		}
 	}
