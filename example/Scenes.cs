@@ -419,6 +419,7 @@ public static class Scenes
 		Text("GUI_PointSystem", h);
 		Add<GUI_Points_CSharp>(h.Find("GUI_PointSystem").gameObject).gui_pointsEarned = earned.transform;
 
+		Add<MyTouchSingleton>(Gui("GUI_TouchMarker", h, false).gameObject);
 		var gauge = Add<BoostBar_CSharp>(Obj("GUI_BoostGauge", h));
 		gauge.Boost_Back = Tex("boost back"); gauge.Boost_Mid = Tex("boost mid"); gauge.Boost_Front = Tex("boost front");
 
@@ -483,9 +484,9 @@ public static class Scenes
 		var top = Obj("Sewer Top", null, 1850, 30, 0);
 		Box(top, 100, 4, 24);
 		Add<SewerTopCollider_CSharp>(top);
-		var acid = Obj("Acid Pool", null, 1200, 0, -40);
+		var acid = Obj("Acid Pool", null, 1420, 0, -8);
 		acid.tag = "Dangerous Surface";
-		Box(acid, 100, 4, 10, true);
+		Box(acid, 40, 4, 6, true);
 		Acceltron(2050);
 		TwisterTrigger(2300);
 		var twisterJump = Obj("Twister Jump Trigger", null, 2600, 0, 0);
@@ -757,7 +758,7 @@ public static class Scenes
 		var sections = new[] { a.transform, b.transform };
 		foreach (var prefab in sections)
 			prefab.Find("Section Trigger").GetComponent<Choose_Section_CSharp>().phase1Sections = sections;
-		UnityEngine.Object.Instantiate(a, new Vector3(2800, 0, 0), Quaternion.identity).name = "Section A";
+		UnityEngine.Object.Instantiate(a, new Vector3(2450, 0, 0), Quaternion.identity).name = "Section A";
 	}
 
 	// ---- the audio demo ----

@@ -28,3 +28,20 @@ public class TitleTests : Game
 		Assert.False(Fade.GetFadeOut());
 	}
 }
+
+public class TitleLogoTests : Game
+{
+	[Fact]
+	public void TheLogoPlaysFrameByFrameThenTheTitleFadesIn()
+	{
+		Scenes.Start(1);
+		player.Run(1f);
+		GUITexture title = Player.Find("Title").guiTexture;
+		Assert.StartsWith("logo ", title.texture.name);
+		Assert.True(player.RunUntil(() => title.texture.name == "title", 30f));
+		Assert.Equal(314, Player.Find("Title").GetComponent<ShowTitle_CSharp>().index);
+		float alpha = title.color.a;
+		player.Run(2f);
+		Assert.True(title.color.a > alpha);
+	}
+}
