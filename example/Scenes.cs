@@ -11,7 +11,7 @@ public static class Scenes
 	public const int AudioDemo = 11;
 
 	// Warbucks needed to unlock the next phase, by scene index.
-	static readonly int[] unlockWarBucks = { 0, 0, 0, 500, 800, 1000, 1500, 1800, 2000, 2200, 2500 };
+	static readonly int[] unlockWarBucks = { 0, 0, 0, 500, 800, 1000, 1200, 1400, 1600, 1800, 2000 };
 
 	public static void Register()
 	{

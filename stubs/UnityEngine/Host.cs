@@ -101,6 +101,7 @@ namespace UnityEngine
 			Time.time += Time.frameDelta;
 
 			RunStarts();
+			frame = Behaviours(true);
 			fixedTime += Time.frameDelta;
 			while (fixedTime >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
 			{
@@ -232,14 +233,19 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static IEnumerable<Rigidbody> Bodies()
+		// The live bodies and enabled colliders of active objects, in one pass.
+		internal static void Physical(List<Rigidbody> bodies, List<Collider> colliders)
 		{
-			return objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).Where(r => !r.destroyed).ToList();
-		}
-
-		internal static IEnumerable<Collider> Colliders()
-		{
-			return objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => !c.destroyed && c.enabled).ToList();
+			foreach (GameObject g in objects)
+			{
+				if (g.destroyed || !g.activeInHierarchy) continue;
+				foreach (Component c in g.components)
+				{
+					if (c.destroyed) continue;
+					if (c is Rigidbody) { if (bodies != null) bodies.Add((Rigidbody)c); }
+					else if (c is Collider && ((Collider)c).enabled) colliders.Add((Collider)c);
+				}
+			}
 		}
 
 		// Trigger and collision messages go to the collider's object and to the object of its body.
@@ -368,11 +374,17 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		static IEnumerable<MonoBehaviour> Behaviours(bool enabledOnly)
+		static List<MonoBehaviour> Behaviours(bool enabledOnly)
 		{
-			return objects.Where(g => !g.destroyed && g.activeInHierarchy)
-				.SelectMany(g => g.components.OfType<MonoBehaviour>())
-				.Where(b => !b.destroyed && b.awoken && (!enabledOnly || b.enabled)).ToList();
+			var list = new List<MonoBehaviour>();
+			foreach (GameObject g in objects)
+				if (!g.destroyed && g.activeInHierarchy)
+					foreach (Component c in g.components)
+					{
+						var b = c as MonoBehaviour;
+						if (b != null && !b.destroyed && b.awoken && (!enabledOnly || b.enabled)) list.Add(b);
+					}
+			return list;
 		}
 
 		static void RunStarts()
@@ -386,10 +398,13 @@ namespace UnityEngine
 			}
 		}
 
+		// The frame's behaviours, taken once its Starts have run.
+		static List<MonoBehaviour> frame = new List<MonoBehaviour>();
+
 		static void Call(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours(true))
-				if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Invoke(b, message, null);
+			foreach (MonoBehaviour b in frame)
+				if (b.started && !b.destroyed && b.enabled && Method(b.GetType(), message) != null && b.gameObject.activeInHierarchy) Invoke(b, message, null);
 		}
 
 		static MethodInfo Method(Type type, string name)

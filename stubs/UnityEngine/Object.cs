@@ -71,7 +71,12 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return tag == t; }
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components)
+				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
 		public T[] GetComponents<T>() where T : Component { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return transform.GetComponentInChildren<T>(); }

@@ -201,7 +201,9 @@ namespace UnityEngine
 			Vector3 d = direction.normalized;
 			float best = distance;
 			bool found = false;
-			foreach (Collider c in Host.Colliders())
+			var all = new List<Collider>();
+			Host.Physical(null, all);
+			foreach (Collider c in all)
 			{
 				Vector3 min, max;
 				if (c.gameObject.layer == 2 || !c.Bounds(out min, out max)) continue;
@@ -246,9 +248,11 @@ namespace UnityEngine
 		// One fixed step: move the bodies, then send the messages of the overlaps that began, went on or ended.
 		internal static void Step(float dt)
 		{
-			var all = Host.Colliders().ToList();
+			var all = new List<Collider>();
+			var bodies = new List<Rigidbody>();
+			Host.Physical(bodies, all);
 			var wheels = all.OfType<WheelCollider>().Where(w => w.attachedRigidbody != null).GroupBy(w => w.attachedRigidbody).ToDictionary(g => g.Key, g => g.ToList());
-			foreach (Rigidbody r in Host.Bodies())
+			foreach (Rigidbody r in bodies)
 			{
 				List<WheelCollider> list;
 				wheels.TryGetValue(r, out list);
@@ -263,11 +267,13 @@ namespace UnityEngine
 			var now = new HashSet<long>();
 			var events = new List<(string kind, Collider a, Collider b, Vector3 at)>();
 			var byId = new Dictionary<int, Collider>();
+			// Sorted along x, a box meets only those that start before it ends.
+			shapes.Sort((p, q) => p.min.x.CompareTo(q.min.x));
 			for (int i = 0; i < shapes.Count; i++)
 			{
 				var s = shapes[i];
 				byId[s.c.id] = s.c;
-				for (int j = i + 1; j < shapes.Count; j++)
+				for (int j = i + 1; j < shapes.Count && shapes[j].min.x <= s.max.x; j++)
 				{
 					var o = shapes[j];
 					if (s.r == null && o.r == null) continue;
