@@ -452,7 +452,7 @@ public static class Scenes
 		{
 			{ 3, new (float, Action<TutorialTrigger_CSharp>)[] { (150, t => t.bSwipe = true), (260, t => t.bSingleDrone = true), (1000, t => t.bBoostExplain = true) } },
 			{ 4, new (float, Action<TutorialTrigger_CSharp>)[] { (150, t => t.bRocket = true), (600, t => t.bHUDexplain = true), (1400, t => t.bMovingPlatform = true), (2500, t => t.bBrakeExplain = true) } },
-			{ 5, new (float, Action<TutorialTrigger_CSharp>)[] { (260, t => t.bMultipleDrones = true), (420, t => t.bRamp = true), (1950, t => t.bAccletron = true) } },
+			{ 5, new (float, Action<TutorialTrigger_CSharp>)[] { (260, t => t.bMultipleDrones = true), (950, t => t.bRamp = true), (1950, t => t.bAccletron = true) } },
 		};
 		foreach (var step in steps[scene])
 		{
@@ -474,7 +474,7 @@ public static class Scenes
 		Obj("Bridge Road Straight Side Collider", null, 2000, -4, 14).AddComponent<BoxCollider>().size = new Vector3(4400, 8, 4);
 
 		DroneOutlet(300);
-		LockRamp(520);
+		LockRamp(1050);
 		JumpRamp(760);
 		Wall(950);
 		Barrel(1150);
@@ -559,8 +559,8 @@ public static class Scenes
 	// A target in the bikes' lane that the gun shoots away, dropping the jump road onto its stand.
 	static void JumpRamp(float x)
 	{
-		var target = Obj("Jump Target", null, x, 2, 0);
-		Box(target, 3, 3, 3, true);
+		var target = Obj("Jump Target", null, x, 0, 0);
+		Box(target, 4, 8, 6, true);
 		Add<JumpTrigger_CSharp>(target);
 		var stand = Obj("Jump Stand", null, x + 20, -3, 0);
 		Box(stand, 10, 2, 6);
@@ -591,7 +591,7 @@ public static class Scenes
 	{
 		var barrel = Obj("Barrel", null, x, 0, -8);
 		barrel.tag = "Barrel";
-		Box(barrel, 2, 3, 2);
+		Box(barrel, 3, 3, 5);
 		Add<LandStationaryObstacle_CSharp>(barrel).obstacleExposionPrefab = Explosion("Barrel Explosion");
 	}
 
