@@ -1,0 +1,64 @@
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : Game
+{
+	static GUITexture Overlay(string name) { return Player.Find(name).guiTexture; }
+
+	void SwipePastTheFirstTutorial()
+	{
+		Ride(3);
+		Assert.True(player.RunUntil(() => Time.timeScale == 0f, 20f));
+		Assert.True(Overlay("GUI_SwipeToDodge").enabled);
+		Assert.True(Tutorials_CSharp.Instance.bSwipe);
+		Swipe(true);
+	}
+
+	[Fact]
+	public void TheSwipeTutorialHoldsTimeUntilTheSwipe()
+	{
+		SwipePastTheFirstTutorial();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Overlay("GUI_SwipeToDodge").enabled);
+		Assert.True(player.RunUntil(() => Bike.GetLaneNumber() == 1 && Bike.bReachedZPoint, 5f));
+	}
+
+	[Fact]
+	public void TheDroneTutorialSlowsTimeAndLetsADroneBeLocked()
+	{
+		SwipePastTheFirstTutorial();
+		RideTo(270f);
+		Assert.Equal(0.3f, Time.timeScale);
+		Assert.True(Overlay("GUI_SingleDrone").enabled);
+		Assert.True(player.RunUntil(() => All<DroneMovement_CSharp>().Length > 0 && All<DroneMovement_CSharp>()[0].GetPhase() == 3, 30f));
+		DroneMovement_CSharp drone = All<DroneMovement_CSharp>()[0];
+		player.Tap(Camera.main.WorldToScreenPoint(drone.transform.position));
+		player.Run(0.2f);
+		Assert.True(drone.IsDroneLocked());
+		Assert.Equal("shoot the drone", Overlay("GUI_SingleDrone").texture.name);
+	}
+
+	[Fact]
+	public void TheBoostExplanationAlmostStopsTimeThenGoesOnByItself()
+	{
+		SwipePastTheFirstTutorial();
+		RideTo(990f, 60f);
+		Assert.True(player.RunUntil(() => Time.timeScale == 0.001f, 5f));
+		Assert.True(Overlay("GUI_BoostExplain").enabled);
+		player.Run(4.2f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Overlay("GUI_BoostExplain").enabled);
+	}
+
+	[Fact]
+	public void TheRocketTutorialClosesOnTheRocketButton()
+	{
+		Ride(4);
+		Assert.True(player.RunUntil(() => Time.timeScale == 0f, 20f));
+		Assert.True(Overlay("GUI_Rocket").enabled);
+		Tap("HUD_SecondaryWeaponButton");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Overlay("GUI_Rocket").enabled);
+		Assert.True(Bike.RLauncherActive());
+	}
+}

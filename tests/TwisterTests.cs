@@ -1,0 +1,22 @@
+using UnityEngine;
+using Xunit;
+
+public class TwisterTests : Game
+{
+	[Fact]
+	public void TheTwisterAppearsFollowsTheBikeAndJumpsToTheLeftLaneAhead()
+	{
+		Ride(6);
+		Assert.Empty(All<TwisterMovement_CSharp>());
+		RideTo(2320f);
+		TwisterMovement_CSharp twister = All<TwisterMovement_CSharp>()[0];
+		Assert.Equal(1, twister.GetStage());
+		Assert.Equal("Twister", twister.tag);
+		Assert.True(player.RunUntil(() => Player.Find("GUI_Combo").guiTexture.texture.name == "twister", 10f));
+		Assert.True(twister.GetDistance() > 50f);
+
+		Assert.True(player.RunUntil(() => twister.GetStage() == 2, 10f));
+		Assert.Equal(-8f, twister.transform.position.z);
+		Assert.True(twister.GetDistance() > 0f);
+	}
+}
