@@ -56,7 +56,8 @@ public static class Program
 				}
 				if (baseTime + F(w[0]) > Time.realtimeSinceStartup) break;
 				Console.WriteLine("input: " + string.Join(" ", w.Skip(1)));
-				Do(player, w.Skip(1).ToArray());
+				try { Do(player, w.Skip(1).ToArray()); }
+				catch (ArgumentException e) { Console.WriteLine("input: " + e.Message); }
 			}
 			if (line >= script.Count && script.Count > 0 && Time.realtimeSinceStartup > baseTime + LastTime(script) + 5f) break;
 			player.Frame();
