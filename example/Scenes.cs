@@ -57,6 +57,18 @@ public static class Scenes
 
 	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
+	// Blank placeholder art and sound for a script's empty texture and clip fields, named after them.
+	static T Art<T>(T c) where T : Component
+	{
+		foreach (var f in typeof(T).GetFields())
+		{
+			if (f.GetValue(c) as UnityEngine.Object != null) continue;
+			if (typeof(Texture).IsAssignableFrom(f.FieldType)) f.SetValue(c, Tex(f.Name));
+			else if (f.FieldType == typeof(AudioClip)) f.SetValue(c, Clip(f.Name));
+		}
+		return c;
+	}
+
 	static GUITexture Gui(string name, Transform parent, bool enabled = true)
 	{
 		var t = Add<GUITexture>(Obj(name, parent));
@@ -163,7 +175,7 @@ public static class Scenes
 		Add<MenuCamera_CSharp>(cam);
 		Audio(Obj("BackGroundMusic", cam.transform), "menu music").playOnAwake = true;
 		Obj("CameraLookAt", null, 30, 125, 0);
-		Add<AudioHolder_CSharp>(Obj("Audio Holder")).guiTouch = Clip("gui touch");
+		Art(Add<AudioHolder_CSharp>(Obj("Audio Holder")));
 		Add<Menu_TouchMaster_CSharp>(Obj("Touch Master"));
 		Mesh(Obj("LAMPPOST_LIGHT", null, 20, 135, 10)).enabled = false;
 
@@ -246,13 +258,7 @@ public static class Scenes
 		Text("GUI_PhaseRecord_Text", p);
 		Text("GUI_NeedWarBucks_Text", p);
 
-		var anim = Add<Menu_GUI_Animation_CSharp>(root);
-		anim.missionsLayer = Tex("missions layer");
-		anim.settingsLayer = Tex("settings layer");
-		anim.levelLocked = Tex("level locked");
-		anim.phaseLocked = Tex("phase locked");
-		anim.blankSelectTex = Tex("selected block");
-		anim.block = Tex("block");
+		var anim = Art(Add<Menu_GUI_Animation_CSharp>(root));
 		anim.levels = new[]
 		{
 			Button("GUI_BridgeLevel", p, b => b.bIsBridgeLevel = true).transform,
@@ -280,9 +286,7 @@ public static class Scenes
 		Add<MouseLook_CSharp>(cam);
 		Add<LevelAttributes_CSharp>(Obj("Level Attributes")).bounds = new Rect(-200, -100, 40000, 400);
 
-		var holder = Add<AudioHolder_CSharp>(Obj("Audio Holder"));
-		foreach (var f in typeof(AudioHolder_CSharp).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
-			f.SetValue(holder, Clip(f.Name));
+		var holder = Art(Add<AudioHolder_CSharp>(Obj("Audio Holder")));
 		holder.backgroundMusic = new[] { Clip("music 1"), Clip("music 2"), Clip("music 3") };
 
 		Bike();
@@ -351,10 +355,7 @@ public static class Scenes
 		sphere.radius = 3f;
 		sphere.isTrigger = true;
 		shield.layer = 2;
-		var reaction = Add<ShieldReaction_CSharp>(Obj("sphere", shield.transform));
-		Mesh(reaction.gameObject);
-		reaction.normalDamage = Tex("shield damage");
-		reaction.purgeDamage = Tex("purge damage");
+		Mesh(Art(Add<ShieldReaction_CSharp>(Obj("sphere", shield.transform))).gameObject);
 		var shieldHits = Add<ShieldCollision_CSharp>(shield);
 		shieldHits.droneExplosion = Explosion("Drone Explosion");
 		shieldHits.bulletExplosion = Explosion("Bullet Explosion");
@@ -366,9 +367,7 @@ public static class Scenes
 		Add<LineRenderer>(Obj("Bullet Shot", gun.transform));
 		var cursor = Gui("Lock Cursor", null);
 		cursor.pixelInset = new Rect(-16, -16, 32, 32);
-		var lockScript = Add<Lock_CSharp>(gun);
-		lockScript.mouseCursor = cursor;
-		lockScript.bulletSound = Clip("bullet");
+		Art(Add<Lock_CSharp>(gun)).mouseCursor = cursor;
 		var turret = Obj("Gun Turret", gun.transform, 2, 0, 0);
 		Audio(turret);
 		var bullet = Obj("Bullet");
@@ -411,26 +410,14 @@ public static class Scenes
 		Add<UnlockPhaseAnim_CSharp>(Gui("GUI_NewPhaseUnlocked", h, false).gameObject);
 		Add<positionHighlightAnim_CSharp>(Gui("GUI_PositionHighlight", h).gameObject);
 		Add<Blink_CSharp>(Gui("GUI_Caution", h, false).gameObject);
-		var timer = Text("GUI_Timer", h);
-		var outOfTime = Add<OutOfTime_CSharp>(timer.gameObject);
-		outOfTime.outOfTimetexture = Tex("out of time");
-		outOfTime.deathTexture = Tex("wasted");
+		Art(Add<OutOfTime_CSharp>(Text("GUI_Timer", h).gameObject));
 		var earned = Gui("GUI_PointsEarned", h, false);
 		Text("GUI_PointSystem", h);
 		Add<GUI_Points_CSharp>(h.Find("GUI_PointSystem").gameObject).gui_pointsEarned = earned.transform;
 
 		Add<MyTouchSingleton>(Gui("GUI_TouchMarker", h, false).gameObject);
-		var gauge = Add<BoostBar_CSharp>(Obj("GUI_BoostGauge", h));
-		gauge.Boost_Back = Tex("boost back"); gauge.Boost_Mid = Tex("boost mid"); gauge.Boost_Front = Tex("boost front");
-
-		var tex = Add<GUITex_CSharp>(hud);
-		tex.gui_Congrats = Tex("congratulations");
-		tex.gui_LastLevelEnd = Tex("last level end");
-		tex.blank = Tex("blank");
-		tex.airKillTex = Tex("air kill");
-		tex.doubleKillTex = Tex("double kill");
-		tex.tripleKillTex = Tex("triple kill");
-		tex.twisterTex = Tex("twister");
+		Art(Add<BoostBar_CSharp>(Obj("GUI_BoostGauge", h)));
+		Art(Add<GUITex_CSharp>(hud));
 	}
 
 	static void HudButton(string name, Transform parent, Action<HUD_TouchMaster_CSharp> flag, bool enabled = true)
@@ -443,9 +430,7 @@ public static class Scenes
 		var root = Obj("Tutorials");
 		foreach (string n in new[] { "GUI_SwipeToDodge", "GUI_Rocket", "GUI_MovingPlatform", "GUI_SingleDrone", "GUI_MultipleDrones", "GUI_RampHanger", "GUI_Acceltron", "GUI_HUD explain", "GUI_BoostExplain", "GUI_BrakeExplain" })
 			Gui(n, root.transform);
-		var tutorials = Add<Tutorials_CSharp>(root);
-		tutorials.shootDroneTex = Tex("shoot the drone");
-		tutorials.shootRampTex = Tex("shoot the ramp");
+		Art(Add<Tutorials_CSharp>(root));
 
 		// Each tutorial phase teaches its own steps, at triggers along the track.
 		var steps = new Dictionary<int, (float x, Action<TutorialTrigger_CSharp> flag)[]>
@@ -511,9 +496,7 @@ public static class Scenes
 		Body(drone);
 		Box(drone, 3, 2, 3);
 		Audio(drone);
-		var collision = Add<DroneCollision_CSharp>(drone);
-		collision.obstacleExplosion = Explosion("Drone Explosion");
-		collision.explosionAudio = Clip("drone explosion");
+		Art(Add<DroneCollision_CSharp>(drone)).obstacleExplosion = Explosion("Drone Explosion");
 		Add<DroneMovement_CSharp>(drone);
 		Obj("DroneGlow", drone.transform);
 		Add<HaloGlow_CSharp>(drone).swapTime = 0.5f;
@@ -526,9 +509,7 @@ public static class Scenes
 		Body(bullet, mass: 0.02f);
 		Box(bullet, 0.5f, 0.5f, 0.5f);
 		Host.Prefab(bullet);
-		var aim = Add<DroneGunOrientation_CSharp>(gun);
-		aim.prefabDroneBullet = bullet.GetComponent<Rigidbody>();
-		aim.laser = Clip("laser");
+		Art(Add<DroneGunOrientation_CSharp>(gun)).prefabDroneBullet = bullet.GetComponent<Rigidbody>();
 		return Host.Prefab(drone);
 	}
 

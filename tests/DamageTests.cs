@@ -20,7 +20,7 @@ public class DamageTests : Game
 		Assert.True(player.RunUntil(() => Manager.IsDead(), 30f));
 		player.Run(0.5f);
 		GUITexture overlay = Player.Find("GUI_Out Of Time").guiTexture;
-		Assert.Equal("wasted", overlay.texture.name);
+		Assert.Equal("deathTexture", overlay.texture.name);
 		Assert.Equal(0.6f, overlay.color.a, 3);
 		Assert.Equal(0f, Time.timeScale);
 
@@ -43,7 +43,7 @@ public class DamageTests : Game
 		Assert.True(Bike.bikeVelocity < speed);
 		ShieldReaction_CSharp shield = Player.Find("sphere").GetComponent<ShieldReaction_CSharp>();
 		Assert.Equal(2f, shield.GetTile());
-		Assert.Equal("shield damage", shield.renderer.material.mainTexture.name);
+		Assert.Equal("normalDamage", shield.renderer.material.mainTexture.name);
 	}
 
 	[Fact]

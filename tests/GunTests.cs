@@ -55,7 +55,7 @@ public class GunTests : Game
 		Assert.True(player.RunUntil(() => ramp == null && drones[0] == null && drones[1] == null, 3f));
 		Assert.True(drones[2] != null);
 		Assert.Null(Player.Find("Bridge Bike Ramp 1").transform.parent);
-		Assert.True(player.RunUntil(() => Player.Find("GUI_Combo").guiTexture.texture.name == "triple kill", 3f));
+		Assert.True(player.RunUntil(() => Player.Find("GUI_Combo").guiTexture.texture.name == "tripleKillTex", 3f));
 		Assert.True(player.RunUntil(() => Text("GUI_PointSystem") == "600", 10f));
 	}
 

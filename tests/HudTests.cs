@@ -9,7 +9,7 @@ public class HudTests : Game
 		Ride(6);
 		player.Run(1f);
 		float marker = Player.Find("GUI_PositionHighlight").guiTexture.pixelInset.x;
-		Assert.Contains("[boost mid]", Host.Drawn);
+		Assert.Contains("[Boost_Mid]", Host.Drawn);
 
 		RideTo(960f);
 		Assert.True(Player.Find("GUI_Caution").guiTexture.enabled);

@@ -40,7 +40,7 @@ public class MenuTests : Game
 		TapWhenIdle("GUI_SewerLevel");
 		Assert.True(player.RunUntil(() => Menu.bAtPhases, 5f));
 		Assert.Equal(6, Menu.GetPhaseIndex());
-		Assert.Equal("phase locked", Player.Find("GUI_Phase6").guiTexture.texture.name);
+		Assert.Equal("phaseLocked", Player.Find("GUI_Phase6").guiTexture.texture.name);
 		TapWhenIdle("GUI_Phase6");
 		player.Run(5f);
 		Assert.Equal(2, Application.loadedLevel);
@@ -57,8 +57,8 @@ public class MenuTests : Game
 		Assert.Equal("Record: 500", Text("GUI_PhaseRecord_Text"));
 		Assert.Equal("500     to unlock next phase", Text("GUI_NeedWarBucks_Text"));
 		Assert.Equal(2, Manager.GetUnlockedPhases());
-		Assert.NotEqual("phase locked", Player.Find("GUI_Phase1").guiTexture.texture.name);
-		Assert.Equal("phase locked", Player.Find("GUI_Phase2").guiTexture.texture.name);
+		Assert.NotEqual("phaseLocked", Player.Find("GUI_Phase1").guiTexture.texture.name);
+		Assert.Equal("phaseLocked", Player.Find("GUI_Phase2").guiTexture.texture.name);
 	}
 
 	[Fact]
@@ -74,7 +74,7 @@ public class MenuTests : Game
 		Assert.Equal(0, Manager.GetMusic());
 		Assert.Equal(2, Manager.GetQuality());
 		Assert.Equal(25, Time.captureFramerate);
-		Assert.Equal("selected block", Player.Find("GUI_SFX2").guiTexture.texture.name);
+		Assert.Equal("blankSelectTex", Player.Find("GUI_SFX2").guiTexture.texture.name);
 		TapWhenIdle("GUI_SFX1");
 		Assert.Equal(1, Manager.GetSFX());
 

@@ -54,7 +54,7 @@ public class PhaseTests : Game
 		// The menu tells the manager how many phases there are.
 		Manager.SetPhases(8);
 		RideToTheEnd();
-		Assert.Equal("congratulations", Player.Find("GUI_NewPhaseUnlocked").guiTexture.texture.name);
+		Assert.Equal("gui_Congrats", Player.Find("GUI_NewPhaseUnlocked").guiTexture.texture.name);
 		Assert.False(Player.Find("HUD_NextPhaseButton").activeInHierarchy && Player.Find("HUD_NextPhaseButton").guiTexture.enabled);
 		Tap("HUD_LevelEndGarageButton");
 		Assert.True(player.RunUntil(() => Application.loadedLevel == 2, 2f));
@@ -70,7 +70,7 @@ public class PhaseTests : Game
 		Assert.True(player.RunUntil(() => Manager.IsTimeOut(), 60f));
 		player.Run(0.5f);
 		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal("out of time", Player.Find("GUI_Out Of Time").guiTexture.texture.name);
+		Assert.Equal("outOfTimetexture", Player.Find("GUI_Out Of Time").guiTexture.texture.name);
 		Assert.True(Player.Find("HUD_RestartButton").activeInHierarchy);
 	}
 

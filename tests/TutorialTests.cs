@@ -35,7 +35,7 @@ public class TutorialTests : Game
 		player.Tap(Camera.main.WorldToScreenPoint(drone.transform.position));
 		player.Run(0.2f);
 		Assert.True(drone.IsDroneLocked());
-		Assert.Equal("shoot the drone", Overlay("GUI_SingleDrone").texture.name);
+		Assert.Equal("shootDroneTex", Overlay("GUI_SingleDrone").texture.name);
 	}
 
 	[Fact]

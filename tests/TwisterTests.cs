@@ -12,7 +12,7 @@ public class TwisterTests : Game
 		TwisterMovement_CSharp twister = All<TwisterMovement_CSharp>()[0];
 		Assert.Equal(1, twister.GetStage());
 		Assert.Equal("Twister", twister.tag);
-		Assert.True(player.RunUntil(() => Player.Find("GUI_Combo").guiTexture.texture.name == "twister", 10f));
+		Assert.True(player.RunUntil(() => Player.Find("GUI_Combo").guiTexture.texture.name == "twisterTex", 10f));
 		Assert.True(twister.GetDistance() > 50f);
 
 		Assert.True(player.RunUntil(() => twister.GetStage() == 2, 10f));
