@@ -27,7 +27,6 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { Host.Sound(clip, volume); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { Host.Sound(clip, volume); }
 

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Return = 13, Space = 32, LeftShift = 304 }
+	public enum KeyCode { None = 0, LeftShift = 304 }
 
 	public struct Touch
 	{

@@ -45,7 +45,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -78,8 +77,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() where T : Component { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return transform.GetComponentInChildren<T>(); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(string className)
@@ -157,7 +154,7 @@ namespace UnityEngine
 		public static void print(object message) { Host.Say("print: " + message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -232,9 +229,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		// The old form: angle in radians, about an axis through this object's own position.
 		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
-
-		public int childCount { get { return children.Count; } }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		internal IEnumerable<Transform> Descendants(bool activeOnly)
 		{

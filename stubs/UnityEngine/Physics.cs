@@ -9,7 +9,7 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { None, Interpolate }
 
 	[Flags]
 	public enum RigidbodyConstraints
@@ -133,7 +133,6 @@ namespace UnityEngine
 	public struct WheelHit
 	{
 		public Vector3 point;
-		public Collider collider;
 	}
 
 	public class WheelCollider : Collider
@@ -180,7 +179,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 		public GameObject gameObject { get { Rigidbody r = rigidbody; return r != null ? r.gameObject : collider.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
@@ -188,8 +186,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -211,7 +207,7 @@ namespace UnityEngine
 				if (RayBox(origin, d, min, max, out t) && t <= best)
 				{
 					best = t; found = true;
-					hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+					hitInfo = new RaycastHit { collider = c, point = origin + d * t };
 				}
 			}
 			return found;

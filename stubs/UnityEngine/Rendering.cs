@@ -32,7 +32,6 @@ namespace UnityEngine
 			foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
 		}
 		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
-		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 	}
 
 	public class Renderer : Component
@@ -74,10 +73,7 @@ namespace UnityEngine
 		public bool IsAlive() { return loop || Time.time - startTime < duration; }
 	}
 
-	public class Light : Behaviour
-	{
-		public float intensity = 1f;
-	}
+	public class Light : Behaviour { }
 
 	public class Camera : Behaviour
 	{
