@@ -1,6 +1,7 @@
 // The example: starts the game at scene 0 (or the scene named with --scene), plays the input file
 // and prints once a second what a player would see, and each load, address opened and quit as it
-// happens.
+// happens. The second is the player's (real time): game time stands still while the game is frozen
+// (a phase's start, a tutorial, the pause menu, the phase-end screen), and the screen still shows.
 //
 //   dotnet run --project example -- [--input FILE] [--scene N] [--seconds S]
 //        [--android 1|0] [--storage DIR|none] [--store DIR]
