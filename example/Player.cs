@@ -23,12 +23,14 @@ public class Player
 	// A finger held in one place; it lifts on the first frame after the given real seconds.
 	public void Hold(Vector2 at, float seconds)
 	{
+		OnScreen(at);
 		gestures.Add(new Gesture { finger = nextFinger++, from = at, to = at, until = Time.realtimeSinceStartup + seconds });
 	}
 
 	// A quick stroke: down, moved to the end point on the next frame, lifted on the one after.
 	public void Swipe(Vector2 from, Vector2 to)
 	{
+		OnScreen(from);
 		gestures.Add(new Gesture { finger = nextFinger++, from = from, to = to, until = -1f });
 	}
 
@@ -69,6 +71,13 @@ public class Player
 		return true;
 	}
 
+	// A finger can touch only the screen.
+	static void OnScreen(Vector2 at)
+	{
+		if (at.x < 0 || at.x >= UnityEngine.Screen.width || at.y < 0 || at.y >= UnityEngine.Screen.height)
+			throw new ArgumentException(string.Format("nothing on screen at {0:F0} {1:F0}", at.x, at.y));
+	}
+
 	public static GameObject Find(string name) { return Host.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 
 	// Where a player would touch an object: the centre of a GUI texture, or where the main camera shows a
@@ -77,13 +86,20 @@ public class Player
 	{
 		GameObject g = Find(name);
 		if (g == null) throw new ArgumentException("nothing named " + name + " on screen");
+		return ScreenPointOf(g);
+	}
+
+	public static Vector2 ScreenPointOf(GameObject g)
+	{
 		GUITexture t = g.guiTexture;
 		if (t != null)
 		{
 			Rect r = t.GetScreenRect();
 			return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 		}
-		return UnityEngine.Camera.main.WorldToScreenPoint(g.transform.position);
+		Vector3 p = UnityEngine.Camera.main.WorldToScreenPoint(g.transform.position);
+		if (p.z <= 0) throw new ArgumentException(g.name + " is behind the camera");
+		return p;
 	}
 
 	// What a player would see: the scene, enabled GUI textures, texts and labels, and the ride.

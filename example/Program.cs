@@ -10,7 +10,7 @@
 // line (or the start). Commands: tap X Y | tap NAME, hold NAME|X Y SECONDS, swipe X1 Y1 X2 Y2,
 // axis NAME VALUE, button NAME down|up, key NAME down|up, mouse X Y, click X Y.
 // "scene N" and "wait NAME" (no time) wait until scene N has loaded or NAME is on screen. NAME is a GUI texture (its centre) or a world
-// object (where the camera shows it).
+// object (where the camera shows it); a point off the screen finds nothing, as a finger can touch only the screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -106,7 +106,7 @@ public static class Program
 			case "axis": Host.SetAxis(w[1], F(w[2])); break;
 			case "button": Host.SetButton(w[1], w[2] == "down"); break;
 			case "key": Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w[2] == "down"); break;
-			case "mouse": Host.SetMouse(new Vector2(F(w[1]), F(w[2])), Input.GetMouseButtonDown(0)); break;
+			case "mouse": Host.SetMouse(new Vector2(F(w[1]), F(w[2]))); break;
 			case "click": Host.SetMouse(new Vector2(F(w[1]), F(w[2])), true); player.Frame(); Host.SetMouse(new Vector2(F(w[1]), F(w[2])), false); break;
 			default: throw new ArgumentException("unknown input: " + string.Join(" ", w));
 		}

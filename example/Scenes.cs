@@ -15,6 +15,8 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// The project's input settings: Fire1 is the left mouse button (a finger on a phone) or left ctrl.
+		Host.SetButtonInput("Fire1", KeyCode.LeftControl, 0);
 		Host.AddScene(0, ExpansionCheck);
 		Host.AddScene(1, Title);
 		Host.AddScene(2, Menu);
@@ -281,6 +283,9 @@ public static class Scenes
 	static void Phase(int scene)
 	{
 		var cam = Camera("Main Camera", 0, 10, -22);
+		// The scripts set the camera's position and field of view; it looks down on the bike and the
+		// track ahead, where the drones fly and the ramps hang.
+		cam.transform.rotation = Quaternion.Euler(10, 55, 0);
 		Audio(cam);
 		Add<CameraScroll_CSharp>(cam);
 		Add<MouseLook_CSharp>(cam);
@@ -517,7 +522,7 @@ public static class Scenes
 	{
 		var outlet = Obj("Drone Outlet", null, x, 0, 0);
 		Box(outlet, 10, 40, 40, true);
-		Obj("Drone Outlet Point", outlet.transform, 200, -5, 20);
+		Obj("Drone Outlet Point", outlet.transform, 400, 20, 20);
 		Add<CreateDrones_CSharp>(outlet).dronePrefab = DronePrefab().transform;
 	}
 

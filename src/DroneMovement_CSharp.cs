@@ -8,9 +8,10 @@ using System.Collections;
 /// </summary>
 public class DroneMovement_CSharp : MonoBehaviour {
 	
-	// Slot ahead of the bike, before the drone's own offset
-	public float slotDistance = 40f;
-	public float slotHeight = 6f;
+	// Slot ahead of the bike, before the drone's own offset: low and close enough that a formation
+	// spreads out on screen rather than lining up behind its first drone
+	public float slotDistance = 30f;
+	public float slotHeight = 2f;
 	
 	// How far the drone rises out of the outlet, and how fast it flies
 	public float riseHeight = 10f;

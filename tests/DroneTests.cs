@@ -11,11 +11,11 @@ public class DroneTests : Game
 		BikeController_CSharp bike = BikeController_CSharp.Instance;
 		Assert.True(player.RunUntil(() => All<DroneMovement_CSharp>().Length == 3 && All<DroneMovement_CSharp>().All(d => d.GetPhase() == 3), 30f));
 		foreach (DroneMovement_CSharp d in All<DroneMovement_CSharp>())
-			Assert.True(d.transform.position.x > bike.transform.position.x + 30f);
+			Assert.True(d.transform.position.x > bike.transform.position.x + 25f);
 
 		DroneMovement_CSharp drone = All<DroneMovement_CSharp>()[0];
-		player.Tap(Camera.main.WorldToScreenPoint(drone.transform.position));
-		player.Run(0.2f);
+		Tap(drone);
+		player.Run(0.1f);
 		Assert.True(drone.IsDroneLocked());
 
 		player.Hold(Player.ScreenPointOf("HUD_PrimaryWeaponButton"), 0.3f);

@@ -37,9 +37,13 @@ public abstract class Game : IDisposable
 		Assert.True(player.RunUntil(() => Bike.transform.position.x >= x, seconds));
 	}
 
-	protected void Tap(string name)
+	// A tap where the screen shows the object; a point off the screen is refused.
+	protected void Tap(string name) { Tap(Player.ScreenPointOf(name)); }
+	protected void Tap(Component target) { Tap(Player.ScreenPointOf(target.gameObject)); }
+
+	void Tap(Vector2 at)
 	{
-		player.Tap(Player.ScreenPointOf(name));
+		player.Tap(at);
 		player.Run(0.1f);
 	}
 

@@ -9,9 +9,9 @@ public class GunTests : Game
 	{
 		Ride(6);
 		RideTo(720f);
-		Host.SetButton("Fire1", true);
+		// On a phone a finger is the left mouse button, which is Fire1.
+		player.Hold(Player.ScreenPointOf("HUD_PrimaryWeaponButton"), 5f);
 		Assert.True(player.RunUntil(() => !Player.Find("Jump Road").GetComponent<JumpRoadControl_CSharp>().jumptrigger.activeSelf, 5f));
-		Host.SetButton("Fire1", false);
 		Rigidbody road = Player.Find("Jump Road").rigidbody;
 		Assert.True(player.RunUntil(() => road.isKinematic, 5f));
 		Assert.True(road.position.y < 0f);
@@ -22,14 +22,13 @@ public class GunTests : Game
 	{
 		Ride(6);
 		ShootingScript_CSharp gun = All<ShootingScript_CSharp>()[0];
-		Host.SetButton("Fire1", true);
+		player.Hold(Player.ScreenPointOf("HUD_PrimaryWeaponButton"), 2f);
 		player.Run(0.75f);
 		Assert.Equal(6, gun.bulletCount);
 		Assert.True(gun.overload > 0f);
 		player.Run(0.2f);
 		Assert.Equal(6, gun.bulletCount);
 		Assert.True(player.RunUntil(() => gun.bulletCount < 6, 1f));
-		Host.SetButton("Fire1", false);
 	}
 
 	[Fact]
@@ -43,11 +42,7 @@ public class GunTests : Game
 
 		Tap("Ramp Hanger");
 		Assert.True(ramp.IsRampLocked());
-		foreach (DroneMovement_CSharp d in drones)
-		{
-			player.Tap(Camera.main.WorldToScreenPoint(d.transform.position));
-			player.Run(0.1f);
-		}
+		foreach (DroneMovement_CSharp d in drones) Tap(d);
 		Assert.True(drones[0].IsDroneLocked() && drones[1].IsDroneLocked());
 		Assert.False(drones[2].IsDroneLocked());
 

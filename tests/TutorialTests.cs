@@ -32,8 +32,8 @@ public class TutorialTests : Game
 		Assert.True(Overlay("GUI_SingleDrone").enabled);
 		Assert.True(player.RunUntil(() => All<DroneMovement_CSharp>().Length > 0 && All<DroneMovement_CSharp>()[0].GetPhase() == 3, 30f));
 		DroneMovement_CSharp drone = All<DroneMovement_CSharp>()[0];
-		player.Tap(Camera.main.WorldToScreenPoint(drone.transform.position));
-		player.Run(0.2f);
+		Tap(drone);
+		player.Run(0.1f);
 		Assert.True(drone.IsDroneLocked());
 		Assert.Equal("shootDroneTex", Overlay("GUI_SingleDrone").texture.name);
 	}

@@ -21,7 +21,7 @@ namespace UnityEngine
 		static int batch, counter, pendingLoad = -1;
 		static float fixedTime;
 		static GameObject hover, pressed;
-		static bool mouseSet;
+		static bool mouseSet, touchMouse;
 
 		// Real seconds a frame takes when Time.captureFramerate is not set.
 		public static float FrameTime = 1f / 30f;
@@ -55,7 +55,7 @@ namespace UnityEngine
 			PlayerPrefs.ints.Clear();
 			Time.time = 0; Time.realtimeSinceStartup = 0; Time.frameDelta = 0; Time.timeScale = 1; Time.captureFramerate = 0; Time.fixedDeltaTime = 0.02f;
 			Input.current = new Touch[0]; Input.axes.Clear(); Input.buttons.Clear(); Input.lastButtons.Clear(); Input.keys.Clear(); Input.lastKeys.Clear();
-			Input.mouse = Input.lastMouse = false; mouseSet = false; hover = pressed = null;
+			Input.mouse = Input.lastMouse = false; mouseSet = touchMouse = false; hover = pressed = null; Input.settings.Clear();
 			Screen.width = 1280; Screen.height = 720;
 			Application.loadedLevel = 0;
 			Random.seed = 0;
@@ -71,11 +71,25 @@ namespace UnityEngine
 		}
 
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
-		public static void SetTouches(params Touch[] touches) { Input.current = touches; }
+		// A finger can touch only the screen; the first touch drives the mouse (button 0 while it lasts).
+		public static void SetTouches(params Touch[] touches)
+		{
+			Input.current = touches.Where(t => t.position.x >= 0 && t.position.x < Screen.width && t.position.y >= 0 && t.position.y < Screen.height).ToArray();
+			if (Input.current.Length > 0)
+			{
+				Touch first = Input.current[0];
+				SetMouse(first.position, first.phase != TouchPhase.Ended && first.phase != TouchPhase.Canceled);
+			}
+			else if (touchMouse) Input.mouse = false;
+			touchMouse = Input.current.Length > 0;
+		}
+		// The input settings: the key and mouse button (-1 for none) that make a named button.
+		public static void SetButtonInput(string name, KeyCode key, int mouseButton) { Input.settings[name] = new KeyValuePair<KeyCode, int>(key, mouseButton); }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void SetButton(string name, bool down) { if (down) Input.buttons.Add(name); else Input.buttons.Remove(name); }
 		public static void SetKey(KeyCode key, bool down) { if (down) Input.keys.Add(key); else Input.keys.Remove(key); }
 		public static void SetMouse(Vector2 position, bool buttonDown) { Input.mouseAt = position; Input.mouse = buttonDown; mouseSet = true; }
+		public static void SetMouse(Vector2 position) { SetMouse(position, Input.mouse); }
 
 		// Keeps an object (and its children) out of the running scene, as a prefab to instantiate.
 		public static GameObject Prefab(GameObject go)
