@@ -1,7 +1,8 @@
 // A stand-in for the Unity engine: plain physics, written from the game's calls. Bodies move by their
-// velocity each fixed step (no gravity, no collision response: there is no ground); colliders are
-// axis-aligned boxes whose overlaps send trigger and collision messages; wheel colliders push, brake
-// and steer the body they belong to.
+// velocity each fixed step, with Unity's gravity on those that use it; a body that comes down on a
+// non-trigger collider without a rigidbody (the road) stops on its top, and there is no other collision
+// response (no bounce, friction or slopes). Colliders are axis-aligned boxes whose overlaps send trigger
+// and collision messages; wheel colliders push, brake and steer the body they belong to.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +33,8 @@ namespace UnityEngine
 		public RigidbodyConstraints constraints;
 		public RigidbodyInterpolation interpolation;
 		internal bool sleeping;
+		// How far the body came down in the last step.
+		internal float fell;
 		internal List<KeyValuePair<Vector3, ForceMode>> forces = new List<KeyValuePair<Vector3, ForceMode>>();
 
 		internal override void OnCloned() { forces = new List<KeyValuePair<Vector3, ForceMode>>(); }
@@ -55,6 +58,7 @@ namespace UnityEngine
 
 		internal void Step(float dt, List<WheelCollider> wheels)
 		{
+			fell = 0f;
 			if (isKinematic || sleeping) { forces.Clear(); return; }
 			foreach (var f in forces)
 			{
@@ -68,12 +72,14 @@ namespace UnityEngine
 				}
 			}
 			forces.Clear();
+			if (useGravity) velocity += Physics.gravity * dt;
 			if (wheels != null) foreach (WheelCollider w in wheels) w.Push(this, dt);
 			if (drag > 0f) velocity *= Math.Max(0f, 1f - drag * dt);
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
 			position += velocity * dt;
+			fell = -velocity.y * dt;
 		}
 	}
 
@@ -190,6 +196,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		internal static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
@@ -254,6 +262,7 @@ namespace UnityEngine
 				wheels.TryGetValue(r, out list);
 				r.Step(dt, list);
 			}
+			Land(all);
 			var shapes = new List<(Collider c, Rigidbody r, Vector3 min, Vector3 max)>();
 			foreach (Collider c in all)
 			{
@@ -302,6 +311,29 @@ namespace UnityEngine
 					var contact = new[] { new ContactPoint { point = e.at } };
 					Host.SendContact(e.a, "OnCollision" + e.kind, new Collision { collider = e.b, contacts = contact });
 					Host.SendContact(e.b, "OnCollision" + e.kind, new Collision { collider = e.a, contacts = contact });
+				}
+			}
+		}
+
+		// A body that came down onto a non-trigger collider without a rigidbody this step stops on its top.
+		static void Land(List<Collider> all)
+		{
+			var ground = new List<(Vector3 min, Vector3 max)>();
+			Vector3 min, max;
+			foreach (Collider s in all)
+				if (!s.isTrigger && s.attachedRigidbody == null && s.Bounds(out min, out max)) ground.Add((min, max));
+			foreach (Collider c in all)
+			{
+				Rigidbody r = c.attachedRigidbody;
+				if (r == null || c.isTrigger || r.fell <= 0f || !c.Bounds(out min, out max)) continue;
+				foreach (var g in ground)
+				{
+					if (max.x < g.min.x || g.max.x < min.x || max.z < g.min.z || g.max.z < min.z) continue;
+					if (min.y >= g.max.y || min.y + r.fell < g.max.y - 1e-3f) continue;
+					r.position += Vector3.up * (g.max.y - min.y);
+					r.velocity.y = 0f;
+					r.fell = 0f;
+					break;
 				}
 			}
 		}
