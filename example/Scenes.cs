@@ -96,6 +96,8 @@ public static class Scenes
 		return b;
 	}
 
+	// A body without gravity: most fly, or ride on wheels that carry them; the scripts turn gravity on
+	// for what they drop, and the twister's body has it set.
 	static Rigidbody Body(GameObject g, bool kinematic = false, float mass = 1f)
 	{
 		var r = Add<Rigidbody>(g);
@@ -437,12 +439,13 @@ public static class Scenes
 			Gui(n, root.transform);
 		Art(Add<Tutorials_CSharp>(root));
 
-		// Each tutorial phase teaches its own steps, at triggers along the track.
+		// Each tutorial phase teaches its own steps, at triggers along the track. Each one's first drones
+		// come at its single-drone tutorial, which lets drones be locked from then on.
 		var steps = new Dictionary<int, (float x, Action<TutorialTrigger_CSharp> flag)[]>
 		{
 			{ 3, new (float, Action<TutorialTrigger_CSharp>)[] { (150, t => t.bSwipe = true), (260, t => t.bSingleDrone = true), (1000, t => t.bBoostExplain = true) } },
-			{ 4, new (float, Action<TutorialTrigger_CSharp>)[] { (150, t => t.bRocket = true), (600, t => t.bHUDexplain = true), (1400, t => t.bMovingPlatform = true), (2500, t => t.bBrakeExplain = true) } },
-			{ 5, new (float, Action<TutorialTrigger_CSharp>)[] { (260, t => t.bMultipleDrones = true), (950, t => t.bRamp = true), (1950, t => t.bAccletron = true) } },
+			{ 4, new (float, Action<TutorialTrigger_CSharp>)[] { (150, t => t.bRocket = true), (260, t => t.bSingleDrone = true), (600, t => t.bHUDexplain = true), (1400, t => t.bMovingPlatform = true), (2500, t => t.bBrakeExplain = true) } },
+			{ 5, new (float, Action<TutorialTrigger_CSharp>)[] { (260, t => t.bSingleDrone = true), (700, t => t.bMultipleDrones = true), (950, t => t.bRamp = true), (1950, t => t.bAccletron = true) } },
 		};
 		foreach (var step in steps[scene])
 		{
@@ -470,7 +473,7 @@ public static class Scenes
 		Barrel(1150);
 		Spikes(1300);
 		MovingPlatform(1500);
-		SandPatch(1750);
+		SlowPatch("Sand Patch", 1750, 100).bIsSand = true;
 		var top = Obj("Sewer Top", null, 1850, 30, 0);
 		Box(top, 100, 4, 24);
 		Add<SewerTopCollider_CSharp>(top);
@@ -478,8 +481,11 @@ public static class Scenes
 		acid.tag = "Dangerous Surface";
 		Box(acid, 40, 4, 6, true);
 		Acceltron(2050);
+		// The twister's stretch: it spawns behind the bike, gets ahead while oil holds the bike back,
+		// and stops to throw its grenades before it jumps lanes.
 		TwisterTrigger(2300);
-		var twisterJump = Obj("Twister Jump Trigger", null, 2600, 0, 0);
+		SlowPatch("Oil Patch", 2500, 300).bIsOil = true;
+		var twisterJump = Obj("Twister Jump Trigger", null, 3000, 0, 0);
 		Box(twisterJump, 20, 60, 40, true);
 		Add<TwisterJumpTrigger>(twisterJump);
 		var check = Obj("Check Point", null, 2700, 0, 0);
@@ -487,10 +493,10 @@ public static class Scenes
 		Add<CheckPoint_CSharp>(check);
 		Section();
 
-		var finish = Obj("Phase End", null, 3000, 0, 0);
+		var finish = Obj("Phase End", null, 3300, 0, 0);
 		Box(finish, 4, 40, 40, true);
 		Add<PhaseEnd_CSharp>(finish);
-		var fall = Obj("Kill Zone", null, 3060, 0, 0);
+		var fall = Obj("Kill Zone", null, 3360, 0, 0);
 		Box(fall, 20, 60, 60, true);
 		Add<StopCameraFollow_CSharp>(fall);
 	}
@@ -618,11 +624,11 @@ public static class Scenes
 		Add<HangingBox_CSharp>(Obj("Hanging Box", section.transform, 40, 30, 20));
 	}
 
-	static void SandPatch(float x)
+	static Sand_CSharp SlowPatch(string name, float x, float length)
 	{
-		var sand = Obj("Sand Patch", null, x, 0, 0);
-		Box(sand, 100, 10, 24, true);
-		Add<Sand_CSharp>(sand).bIsSand = true;
+		var sand = Obj(name, null, x, 0, 0);
+		Box(sand, length, 10, 24, true);
+		return Add<Sand_CSharp>(sand);
 	}
 
 	static void Acceltron(float x)
@@ -639,7 +645,9 @@ public static class Scenes
 			Obj("Rotor", extension.transform).transform.localScale = new Vector3(0.1f, 0.1f, 0.02f);
 			Add<SpeedBuster_CSharp>(rotator);
 		}
-		var wall = Obj("Acceltron Wall", a, 0, 0, 40);
+		// The wall waits under the middle lane near the trigger's end; it rises while the bike rides
+		// through, so a bike that is too slow meets it.
+		var wall = Obj("Acceltron Wall", a, 40, -30, 0);
 		Box(wall, 4, 10, 4);
 		var strips = new[] { Obj("Strip 1", wall.transform), Obj("Strip 2", wall.transform), Obj("Strip 3", wall.transform) };
 		foreach (var s in strips) Mesh(s);
@@ -658,7 +666,8 @@ public static class Scenes
 	static GameObject TwisterPrefab()
 	{
 		var twister = Obj("Twister");
-		Body(twister, mass: 2f);
+		// It falls onto the road from where it spawns.
+		Body(twister, mass: 2f).useGravity = true;
 		Box(twister, 6, 3, 3);
 		var move = Add<TwisterMovement_CSharp>(twister);
 		var colliders = new List<WheelCollider>();
@@ -673,37 +682,44 @@ public static class Scenes
 		move.rearLWheelCollider = colliders[1];
 		move.rearRWheelCollider = colliders[2];
 
+		// The projectiles' masses and the guns' rest poses make the shots land on the road behind the
+		// twister, in the bike's path.
 		var grenade = Obj("Grenade");
-		Body(grenade);
-		Box(grenade, 1, 1, 1);
+		Body(grenade, mass: 10f);
+		Box(grenade, 2, 2, 2);
 		Add<GrenadeBehaviour_CSharp>(grenade);
 		Host.Prefab(grenade);
-		Add<GrenadeShoot_CSharp>(Gun("Grenade Gun", twister.transform)).GrenadePrefab = grenade.GetComponent<Rigidbody>();
+		Add<GrenadeShoot_CSharp>(Gun("Grenade Gun", twister.transform, new Vector3(0, 84, -30))).GrenadePrefab = grenade.GetComponent<Rigidbody>();
 
 		var purge = Obj("Purge");
-		Body(purge);
+		Body(purge, mass: 10f);
 		Box(purge, 1, 1, 1);
 		var sparkRight = Obj("Spark Right", purge.transform);
-		var scale = Obj("PurgeScalePivot", sparkRight.transform);
-		var shock = Obj("Purge Shock", scale.transform);
-		Box(shock, 1, 1, 1, true);
+		// The spark meets the road's side collider; the shock, stretched back from it, spans the road.
+		Box(sparkRight, 1, 1, 1, true);
+		var scale = Obj("PurgeScalePivot", sparkRight.transform, 0, 2, 0);
+		var shock = Obj("Purge Shock", scale.transform, 0, 0, 0.5f);
+		// The shock's collider is on only while the shock pulses.
+		Box(shock, 1, 1, 1, true).enabled = false;
 		Mesh(shock);
 		Add<PurgeShockActivate_CSharp>(shock);
-		Add<PurgeActivate_CSharp>(sparkRight).speed = 10f;
+		Add<PurgeActivate_CSharp>(sparkRight).speed = 40f;
 		var sparkLeft = Obj("Spark Left", purge.transform);
-		Add<PurgeActivate_CSharp>(sparkLeft).speed = -10f;
+		Add<PurgeActivate_CSharp>(sparkLeft).speed = -40f;
 		var behaviour = Add<PurgeBehaviour_CSharp>(purge);
 		behaviour.sparkRight = sparkRight.transform;
 		behaviour.sparkLeft = sparkLeft.transform;
 		Add<ShockMove_CSharp>(Obj("Shock Glow", purge.transform)).gameObject.AddComponent<MeshRenderer>();
 		Host.Prefab(purge);
-		Add<PurgeShoot_CSharp>(Gun("Purge Gun", twister.transform)).PurgePrefab = purge.GetComponent<Rigidbody>();
+		Add<PurgeShoot_CSharp>(Gun("Purge Gun", twister.transform, new Vector3(0, 75, 10))).PurgePrefab = purge.GetComponent<Rigidbody>();
 		return Host.Prefab(twister);
 	}
 
-	static GameObject Gun(string name, Transform parent)
+	// A gun above the twister; its rest pose turns the aimed barrel back along the road, a little up.
+	static GameObject Gun(string name, Transform parent, Vector3 rest)
 	{
-		var gun = Obj(name, parent, 0, 2, 0);
+		var gun = Obj(name, parent, 0, 3, 0);
+		gun.transform.localRotation = Quaternion.Euler(rest);
 		var arm = Obj("Arm Krank Outer Pivot", gun.transform);
 		var pivot = Obj("Gun Pivot", arm.transform);
 		Obj("Barrel", pivot.transform, 1, 0, 0);

@@ -55,20 +55,47 @@ public class DamageTests : Game
 		Assert.True(Host.Objects.Any(g => g.name == "Bullet Explosion(Clone)"));
 	}
 
+	// Runs until the thing is gone; returns the health the bike lost in that frame.
+	int CostOf(GameObject thing, float seconds)
+	{
+		int before = Bike.GetHealth();
+		Assert.True(player.RunUntil(() => { if (thing == null) return true; before = Bike.GetHealth(); return false; }, seconds));
+		return before - Bike.GetHealth();
+	}
+
 	[Fact]
-	public void AGrenadeCostsTen()
+	public void TheTwistersShockSlowsABikeThatWaitsForItAndItsGrenadesCostTen()
 	{
 		Ride(6);
-		player.Run(2f);
-		// The twister's grenade, thrown as its gun throws it.
-		Transform twister = All<TwisterTrigger_CSharp>()[0].twisterPrefab;
-		Rigidbody grenade = twister.GetComponentInChildren<GrenadeShoot_CSharp>().GrenadePrefab;
-		var thrown = (Rigidbody)Object.Instantiate(grenade, Bike.transform.position + new Vector3(10, 0, 0), Quaternion.identity);
-		thrown.tag = "TwisterGrenade";
-		int health = Bike.GetHealth();
-		player.Run(0.5f);
-		Assert.Equal(health - 10, Bike.GetHealth());
-		Assert.Null(GameObject.Find("Grenade(Clone)"));
+		RideTo(2300f);
+		// The purge lands on the road ahead; its spark runs to the road's side and the shock stretches back.
+		GameObject purge = null;
+		Assert.True(player.RunUntil(() => (purge = Player.Find("Purge(Clone)")) != null && purge.collider == null, 20f));
+		Collider shock = purge.transform.Find("Spark Right/PurgeScalePivot/Purge Shock").collider;
+		Assert.True(player.RunUntil(() => shock.transform.parent.localScale.z < -5f, 2f));
+		while (!shock.enabled)
+		{
+			player.Hold(Player.ScreenPointOf("HUD_BrakeButton"), 0.3f);
+			player.Run(0.3f);
+		}
+		Assert.True(Bike.transform.position.x < shock.transform.position.x);
+		Assert.True(player.RunUntil(() => !Bike.bCanAccelerate, 5f));
+		Assert.Equal("purgeDamage", Player.Find("sphere").renderer.material.mainTexture.name);
+
+		GameObject grenade = null;
+		Assert.True(player.RunUntil(() => (grenade = Player.Find("Grenade(Clone)")) != null, 10f));
+		Assert.Equal(10, CostOf(grenade, 10f));
+	}
+
+	[Fact]
+	public void ABikeBoostingIntoTheOilMeetsTheTwistersPurgeInFlight()
+	{
+		Ride(6);
+		RideTo(2140f);
+		player.Hold(Player.ScreenPointOf("HUD_BoostButton"), 3f);
+		GameObject purge = null;
+		Assert.True(player.RunUntil(() => (purge = Player.Find("Purge(Clone)")) != null, 20f));
+		Assert.Equal(10, CostOf(purge, 5f));
 	}
 
 	[Fact]

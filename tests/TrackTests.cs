@@ -15,9 +15,26 @@ public class TrackTests : Game
 
 		RideTo(1980f);
 		Assert.Equal(8f, Bike.transform.position.z);
+		// The wall rises under the middle lane while the bike rides through; a fast bike is past it first.
+		Transform wall = Player.Find("Acceltron Wall").transform;
+		float low = wall.position.y;
+		RideTo(2060f);
+		Assert.True(wall.position.y > low + 5f);
 		Assert.True(player.RunUntil(() => Bike.GetLaneNumber() == 0 && Bike.bReachedZPoint, 5f));
 		Assert.Equal(0f, Bike.transform.position.z, 3);
-		Assert.True(Player.Find("Acceltron Wall").transform.position.y > 0.5f);
+		Assert.True(Bike.bCanControl);
+	}
+
+	[Fact]
+	public void TheAcceltronWallRisesIntoABikeThatIsTooSlow()
+	{
+		Ride(6);
+		RideTo(1900f);
+		player.Hold(Player.ScreenPointOf("HUD_BrakeButton"), 1f);
+		player.Run(1.1f);
+		Assert.True(Bike.bikeVelocity < 60f);
+		Assert.True(player.RunUntil(() => Bike.GetHealth() == 0, 10f));
+		Assert.InRange(Bike.transform.position.x, 2080f, 2095f);
 	}
 
 	[Fact]

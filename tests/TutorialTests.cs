@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -60,5 +61,24 @@ public class TutorialTests : Game
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Overlay("GUI_Rocket").enabled);
 		Assert.True(Bike.RLauncherActive());
+	}
+
+	[Fact]
+	public void InTheLastTutorialPhaseDronesAreLockedAndFiredAtThenTheRampIsLocked()
+	{
+		Ride(5);
+		Assert.True(player.RunUntil(() => Overlay("GUI_SingleDrone").enabled, 20f));
+		Assert.True(player.RunUntil(() => All<DroneMovement_CSharp>().Length == 3 && All<DroneMovement_CSharp>().All(d => d.GetPhase() == 3), 30f));
+		foreach (DroneMovement_CSharp d in All<DroneMovement_CSharp>())
+		{
+			Tap(d);
+			Assert.True(d.IsDroneLocked());
+		}
+		player.Hold(Player.ScreenPointOf("HUD_PrimaryWeaponButton"), 0.3f);
+		Assert.True(player.RunUntil(() => All<DroneMovement_CSharp>().Length == 0, 10f));
+
+		Assert.True(player.RunUntil(() => Overlay("GUI_RampHanger").enabled, 30f));
+		Tap("Ramp Hanger");
+		Assert.True(All<RampTrigger_CSharp>()[0].IsRampLocked());
 	}
 }

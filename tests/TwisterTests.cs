@@ -15,8 +15,8 @@ public class TwisterTests : Game
 		Assert.True(player.RunUntil(() => Player.Find("GUI_Combo").guiTexture.texture.name == "twisterTex", 10f));
 		Assert.True(twister.GetDistance() > 50f);
 
-		Assert.True(player.RunUntil(() => twister.GetStage() == 2, 10f));
-		Assert.Equal(-8f, twister.transform.position.z);
-		Assert.True(twister.GetDistance() > 0f);
+		Assert.True(player.RunUntil(() => twister.GetStage() == 2, 30f));
+		Assert.Equal(-8f, twister.transform.position.z, 3);
+		Assert.True(player.RunUntil(() => twister.GetDistance() > 50f, 5f));
 	}
 }
