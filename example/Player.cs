@@ -123,6 +123,11 @@ public class Player
 			lines.Add(string.Format("  enemies: {0} drones, {1} twisters",
 				shown.Count(g => g.GetComponent<DroneMovement_CSharp>() != null), shown.Count(g => g.GetComponent<TwisterMovement_CSharp>() != null)));
 		}
+		GameObject ship = Host.Objects.FirstOrDefault(g => g.GetComponent<MA_PlayerControl>() != null);
+		if (ship != null)
+			lines.Add(string.Format("  ship {0} ({1:F1}, {2:F1}), {3} enemies, {4} lasers, {5} explosions",
+				ship.activeSelf ? "at" : "gone from", ship.transform.position.x, ship.transform.position.y, shown.Count(g => g.GetComponent<MA_EnemyOne>() != null),
+				shown.Count(g => g.GetComponent<MA_Laser>() != null), shown.Count(g => g.GetComponent<MA_DestroyFinishedParticle>() != null)));
 		return string.Join(Environment.NewLine, lines);
 	}
 

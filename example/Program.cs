@@ -1,4 +1,5 @@
-// The example: starts the game at scene 0 (or the scene named with --scene), plays the input file
+// The example: starts the game at scene 0 (or the scene named with --scene; a phase is reached through
+// the menu, as the game reaches it), plays the input file
 // and prints once a second what a player would see, and each load, address opened and quit as it
 // happens. The second is the player's (real time): game time stands still while the game is frozen
 // (a phase's start, a tutorial, the pause menu, the phase-end screen), and the screen still shows.
@@ -8,7 +9,8 @@
 //
 // Input file: one command a line, "TIME COMMAND ARGS", TIME in real seconds since the last "scene"
 // line (or the start). Commands: tap X Y | tap NAME, hold NAME|X Y SECONDS, swipe X1 Y1 X2 Y2,
-// axis NAME VALUE, button NAME down|up, key NAME down|up, mouse X Y, click X Y.
+// axis NAME VALUE, button NAME down|up, key NAME down|up (a name may hold spaces: axis Mouse Y 1),
+// mouse X Y (the button stays as it is), click X Y. A line that can't be read is reported and skipped.
 // "scene N" and "wait NAME" (no time) wait until scene N has loaded or NAME is on screen. NAME is a GUI texture (its centre) or a world
 // object (where the camera shows it); a point off the screen finds nothing, as a finger can touch only the screen.
 using System;
@@ -55,10 +57,16 @@ public static class Program
 					baseTime = Time.realtimeSinceStartup;
 					continue;
 				}
-				if (baseTime + F(w[0]) > Time.realtimeSinceStartup) break;
+				float at;
+				if (w.Length < 2 || !float.TryParse(w[0], NumberStyles.Float, CultureInfo.InvariantCulture, out at))
+				{
+					Console.WriteLine("input: bad line: " + script[line]);
+					continue;
+				}
+				if (baseTime + at > Time.realtimeSinceStartup) break;
 				Console.WriteLine("input: " + string.Join(" ", w.Skip(1)));
 				try { Do(player, w.Skip(1).ToArray()); }
-				catch (ArgumentException e) { Console.WriteLine("input: " + e.Message); }
+				catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("input: " + e.Message); }
 			}
 			if (line >= script.Count && script.Count > 0 && Time.realtimeSinceStartup > baseTime + LastTime(script) + 5f) break;
 			player.Frame();
@@ -77,7 +85,8 @@ public static class Program
 	static float LastTime(List<string> script)
 	{
 		string last = script.Select(l => l.Split('#')[0].Trim()).LastOrDefault(l => l.Length > 0 && !l.StartsWith("scene") && !l.StartsWith("wait"));
-		return last == null ? 0f : F(last.Split(' ')[0]);
+		float at;
+		return last != null && float.TryParse(last.Split(' ')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out at) ? at : 0f;
 	}
 
 	// A point given as "X Y" or as a name; returns how many words it took.
@@ -95,6 +104,9 @@ public static class Program
 		return end - at;
 	}
 
+	// The name between the command and its last word, which may hold spaces ("Mouse Y").
+	static string Name(string[] w) { return string.Join(" ", w.Skip(1).Take(w.Length - 2)); }
+
 	static void Do(Player player, string[] w)
 	{
 		Vector2 p;
@@ -103,9 +115,9 @@ public static class Program
 			case "tap": Point(w, 1, out p); player.Tap(p); break;
 			case "hold": Point(w, 1, out p); player.Hold(p, F(w[w.Length - 1])); break;
 			case "swipe": player.Swipe(new Vector2(F(w[1]), F(w[2])), new Vector2(F(w[3]), F(w[4]))); break;
-			case "axis": Host.SetAxis(w[1], F(w[2])); break;
-			case "button": Host.SetButton(w[1], w[2] == "down"); break;
-			case "key": Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w[2] == "down"); break;
+			case "axis": Host.SetAxis(Name(w), F(w[w.Length - 1])); break;
+			case "button": Host.SetButton(Name(w), w[w.Length - 1] == "down"); break;
+			case "key": Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), Name(w)), w[w.Length - 1] == "down"); break;
 			case "mouse": Host.SetMouse(new Vector2(F(w[1]), F(w[2]))); break;
 			case "click": Host.SetMouse(new Vector2(F(w[1]), F(w[2])), true); player.Frame(); Host.SetMouse(new Vector2(F(w[1]), F(w[2])), false); break;
 			default: throw new ArgumentException("unknown input: " + string.Join(" ", w));

@@ -17,6 +17,9 @@ public static class Scenes
 	{
 		// The project's input settings: Fire1 is the left mouse button (a finger on a phone) or left ctrl.
 		Host.SetButtonInput("Fire1", KeyCode.LeftControl, 0);
+		// The project's script execution order: the phase timer updates before the HUD's buttons, so a
+		// button that unfreezes time after a time-out has the last word.
+		Host.SetScriptOrder(typeof(OutOfTime_CSharp), -100);
 		Host.AddScene(0, ExpansionCheck);
 		Host.AddScene(1, Title);
 		Host.AddScene(2, Menu);
@@ -29,7 +32,8 @@ public static class Scenes
 	}
 
 	// Starts the game at a scene: scene 0 as the game does, any other after the objects that scene 0
-	// creates and keeps (the level manager), as if it had been loaded from there.
+	// creates and keeps (the level manager), as if it had been loaded from there; a phase is reached
+	// through the menu, which tells the level manager how many phases there are.
 	public static void Start(int scene)
 	{
 		if (scene == 0 || scene == AudioDemo)
@@ -39,7 +43,14 @@ public static class Scenes
 		}
 		Host.AddScene(-1, () => LevelManager());
 		Host.Start(-1);
+		if (scene > 2) Load(2);
+		Load(scene);
+	}
+
+	static void Load(int scene)
+	{
 		Application.LoadLevel(scene);
+		Host.Frame();
 		Host.Frame();
 	}
 
@@ -112,7 +123,6 @@ public static class Scenes
 	static AudioSource Audio(GameObject g, string clip = null)
 	{
 		var a = Add<AudioSource>(g);
-		a.playOnAwake = false;
 		if (clip != null) a.clip = Clip(clip);
 		return a;
 	}
@@ -177,7 +187,7 @@ public static class Scenes
 	{
 		var cam = Camera("Main Camera", 50, 127, -35);
 		Add<MenuCamera_CSharp>(cam);
-		Audio(Obj("BackGroundMusic", cam.transform), "menu music").playOnAwake = true;
+		Audio(Obj("BackGroundMusic", cam.transform), "menu music");
 		Obj("CameraLookAt", null, 30, 125, 0);
 		Art(Add<AudioHolder_CSharp>(Obj("Audio Holder")));
 		Add<Menu_TouchMaster_CSharp>(Obj("Touch Master"));
@@ -767,6 +777,7 @@ public static class Scenes
 
 	static void AudioDemoScene()
 	{
+		Camera("Main Camera", 0, 1, -15);
 		var explosion = Obj("Explosion");
 		Add<ParticleSystem>(explosion).duration = 0.5f;
 		Add<MA_DestroyFinishedParticle>(explosion);

@@ -14,9 +14,7 @@ public class AudioDemoTests : Game
 		player.Run(1f);
 		Host.SetAxis("Horizontal", 0f);
 		Assert.Equal(10f, ship.position.x, 0);
-		Host.SetMouse(Vector2.zero, true);
-		player.Run(0.1f);
-		Host.SetMouse(Vector2.zero, false);
+		Tap("Player");
 		Transform laser = Player.Find("Laser(Clone)").transform;
 		float y = laser.position.y;
 		player.Run(0.2f);

@@ -15,6 +15,7 @@ public class CameraTests : Game
 		AudioSource music = cam.GetComponent<AudioSource>();
 		Assert.StartsWith("music", music.clip.name);
 		Assert.Equal(0.06f, music.volume);
+		Assert.True(music.isPlaying);
 		Manager.SetMusic(0);
 		player.Run(0.1f);
 		Assert.Equal(0f, music.volume);

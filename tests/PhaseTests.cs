@@ -51,8 +51,6 @@ public class PhaseTests : Game
 	public void TheLastPhaseShowsTheFinalScreenWithoutANextButton()
 	{
 		Ride(10);
-		// The menu tells the manager how many phases there are.
-		Manager.SetPhases(8);
 		RideToTheEnd();
 		Assert.Equal("gui_Congrats", Player.Find("GUI_NewPhaseUnlocked").guiTexture.texture.name);
 		Assert.False(Player.Find("HUD_NextPhaseButton").activeInHierarchy && Player.Find("HUD_NextPhaseButton").guiTexture.enabled);
@@ -71,7 +69,12 @@ public class PhaseTests : Game
 		player.Run(0.5f);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("outOfTimetexture", Player.Find("GUI_Out Of Time").guiTexture.texture.name);
-		Assert.True(Player.Find("HUD_RestartButton").activeInHierarchy);
+		Tap("HUD_RestartButton");
+		Assert.True(player.RunUntil(() => Manager.GetPhaseStart(), 2f));
+		player.Tap(Centre);
+		player.Run(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Manager.IsTimeOut());
 	}
 
 	[Fact]

@@ -42,7 +42,7 @@ public class TrackTests : Game
 	{
 		Ride(6);
 		Swipe(false);
-		RideTo(1290f);
+		RideTo(1280f);
 		Transform pivot = Player.Find("Spike Pivot").transform;
 		Assert.Equal(0f, pivot.localScale.y);
 		int health = Bike.GetHealth();

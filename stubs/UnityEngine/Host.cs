@@ -18,6 +18,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		// The script execution order: lower runs first, 0 for scripts not named.
+		static readonly Dictionary<Type, int> order = new Dictionary<Type, int>();
 		static int batch, counter, pendingLoad = -1;
 		static float fixedTime;
 		static GameObject hover, pressed;
@@ -45,6 +47,7 @@ namespace UnityEngine
 		// ---- the host program's side ----
 
 		public static void AddScene(int index, Action build) { scenes[index] = build; }
+		public static void SetScriptOrder(Type script, int value) { order[script] = value; }
 
 		// A fresh world: no objects, saved settings, time or input from before.
 		public static void Reset()
@@ -52,7 +55,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToList()) Remove(g);
 			objects.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); routines.Clear(); scenes.Clear();
 			Said.Clear(); Errors.Clear(); Drawn.Clear(); Sounds.Clear(); Resources.Clear();
-			PlayerPrefs.ints.Clear();
+			PlayerPrefs.ints.Clear(); order.Clear();
 			Time.time = 0; Time.realtimeSinceStartup = 0; Time.frameDelta = 0; Time.timeScale = 1; Time.captureFramerate = 0; Time.fixedDeltaTime = 0.02f;
 			Input.current = new Touch[0]; Input.axes.Clear(); Input.buttons.Clear(); Input.lastButtons.Clear(); Input.keys.Clear(); Input.lastKeys.Clear();
 			Input.mouse = Input.lastMouse = false; mouseSet = touchMouse = false; hover = pressed = null; Input.settings.Clear();
@@ -398,7 +401,7 @@ namespace UnityEngine
 						var b = c as MonoBehaviour;
 						if (b != null && !b.destroyed && b.awoken && (!enabledOnly || b.enabled)) list.Add(b);
 					}
-			return list;
+			return order.Count == 0 ? list : list.OrderBy(b => { int v; return order.TryGetValue(b.GetType(), out v) ? v : 0; }).ToList();
 		}
 
 		static void RunStarts()
