@@ -56,6 +56,10 @@ public class DroneMovement_CSharp : MonoBehaviour {
 		}
 		
 		if (bLocked && !bShot && Lock_CSharp.Instance.Fire()) {
+			// Firing at the locked drone closes the drone tutorial, as firing at the ramp closes its own.
+			if (LevelManager_CSharp.Instance.IsTutorialPhase() && Tutorials_CSharp.Instance.bShootDrone) {
+				Tutorials_CSharp.Instance.StopTutorial();
+			}
 			bShot = true;
 			StartCoroutine(ShootDown());
 		}

@@ -121,6 +121,7 @@ public class LevelManager_CSharp : MonoBehaviour {
 		//IF LEVEL ISNT A SPLASH OR MAIN MENU SCREEN
 		//SET UP LEVEL MANAGER
 		presentLevelIndex = tempLevel;
+		killBonus = 0;
 
 		//*********************
 		if(presentLevelIndex>5){
@@ -155,9 +156,9 @@ public class LevelManager_CSharp : MonoBehaviour {
 			// reads as 0.
 			phaseRecord	=	PlayerPrefs.GetInt(phaseName);
 			
-			// The unlocked count only rises here. Entering scene 8 stores at least 3.
-			if(unlockedphases<(presentLevelIndex-5)){
-				unlockedphases = presentLevelIndex-5;
+			// The unlocked count only rises here. Entering scene 8 stores at least 6.
+			if(unlockedphases<(presentLevelIndex-2)){
+				unlockedphases = presentLevelIndex-2;
 				PlayerPrefs.SetInt("NumberOfUnlockedPhases",unlockedphases);
 			}
 				

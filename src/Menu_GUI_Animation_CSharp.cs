@@ -640,6 +640,7 @@ public class Menu_GUI_Animation_CSharp : MonoBehaviour {
 			default:
 				break;
 		}
+		bPhaseForward = false;
 		SetPhaseIcons();
 		// True on the first frame for levels 0 and 1, since their layer was just enabled.
 		if(phaseLayers[levelIndex].guiTexture.enabled) {

@@ -103,8 +103,8 @@ public class Menu_GUI_TouchControl_CSharp : MonoBehaviour {
 				}
 				else if(bIsPlayGame)
 				{
-					// A phase is only playable when its index does not exceed the unlocked count.
-					if(menuGUIAnimSingleton.bAtPhases && menuGUIAnimSingleton.GetPhaseIndex() <= lvlMgrSingleton.GetUnlockedPhases()){
+					// A phase is only playable when its index is below the unlocked count.
+					if(menuGUIAnimSingleton.bAtPhases && menuGUIAnimSingleton.GetPhaseIndex() < lvlMgrSingleton.GetUnlockedPhases()){
 						StartCoroutine(WaitAndExecute());
 					}
 				}

@@ -23,16 +23,16 @@ public class LevelManagerTests : Game
 		Assert.Equal("Bridge Phase 3", Manager.GetPhaseName());
 		Assert.False(Manager.IsTutorialPhase());
 		Assert.True(RenderSettings.fog);
-		Assert.Equal(3, Manager.GetUnlockedPhases());
+		Assert.Equal(6, Manager.GetUnlockedPhases());
 
 		Load(10);
 		Assert.Equal("Sewer Phase 2", Manager.GetPhaseName());
 		Assert.Equal(0.002f, RenderSettings.fogDensity);
-		Assert.Equal(5, Manager.GetUnlockedPhases());
+		Assert.Equal(8, Manager.GetUnlockedPhases());
 
 		Load(6);
 		Assert.Equal("Bridge Phase 1", Manager.GetPhaseName());
-		Assert.Equal(5, Manager.GetUnlockedPhases());
+		Assert.Equal(8, Manager.GetUnlockedPhases());
 
 		Load(2);
 		Assert.False(RenderSettings.fog);

@@ -36,14 +36,32 @@ public class MenuTests : Game
 	public void PlayIsRefusedOnALockedPhase()
 	{
 		OpenLevels();
-		TapWhenIdle("GUI_LevelForwardArrow");
-		TapWhenIdle("GUI_SewerLevel");
+		TapWhenIdle("GUI_BridgeLevel");
 		Assert.True(player.RunUntil(() => Menu.bAtPhases, 5f));
-		Assert.Equal(6, Menu.GetPhaseIndex());
-		Assert.Equal("phaseLocked", Player.Find("GUI_Phase6").guiTexture.texture.name);
-		TapWhenIdle("GUI_Phase6");
+		TapWhenIdle("GUI_PhaseForwardArrow");
+		Assert.Equal(1, Menu.GetPhaseIndex());
+		TapWhenIdle("GUI_Phase1");
 		player.Run(5f);
-		Assert.Equal(2, Application.loadedLevel);
+		Assert.DoesNotContain("load: scene 4", Host.Said);
+		Assert.True(Menu.bAtPhases);
+		Assert.Equal("phaseLocked", Player.Find("GUI_Phase1").guiTexture.texture.name);
+		Assert.Equal("800     to unlock next phase", Text("GUI_NeedWarBucks_Text"));
+	}
+
+	[Fact]
+	public void ALevelChosenAgainStartsAtItsFirstPhase()
+	{
+		OpenLevels();
+		TapWhenIdle("GUI_BridgeLevel");
+		Assert.True(player.RunUntil(() => Menu.bAtPhases, 5f));
+		TapWhenIdle("GUI_PhaseForwardArrow");
+		TapWhenIdle("GUI_MissionButton");
+		Assert.True(player.RunUntil(() => Menu.bAtLevels && !Menu.bAtPhases, 5f));
+		TapWhenIdle("GUI_BridgeLevel");
+		Assert.True(player.RunUntil(() => Menu.bAtPhases, 5f));
+		player.Run(0.5f);
+		Assert.Equal(0, Menu.GetPhaseIndex());
+		Assert.Equal("500     to unlock next phase", Text("GUI_NeedWarBucks_Text"));
 	}
 
 	[Fact]

@@ -26,12 +26,18 @@ public class PhaseTests : Game
 		Assert.Equal((timeBonus + 50).ToString(), Text("GUI_PhaseWarBucks"));
 		Assert.Equal(timeBonus + 50, PlayerPrefs.GetInt("Bridge Phase 1"));
 		Assert.True(Player.Find("GUI_NewRecordStars").guiTexture.enabled);
+		Assert.True(Player.Find("GUI_NewPhaseUnlocked").guiTexture.enabled);
 		Assert.True(Player.Find("HUD_NextPhaseButton").guiTexture.enabled);
 
 		Tap("HUD_NextPhaseButton");
 		Assert.True(player.RunUntil(() => Application.loadedLevel == 7, 2f));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("Bridge Phase 2", Manager.GetPhaseName());
+		// A ride with no kills has no kill bonus.
+		Assert.True(player.RunUntil(() => Manager.GetPhaseStart(), 2f));
+		player.Tap(Centre);
+		RideToTheEnd();
+		Assert.Equal("0", Text("GUI_KillBonus"));
 	}
 
 	[Fact]

@@ -37,6 +37,11 @@ public class TutorialTests : Game
 		player.Run(0.1f);
 		Assert.True(drone.IsDroneLocked());
 		Assert.Equal("shootDroneTex", Overlay("GUI_SingleDrone").texture.name);
+		// Firing at it closes the tutorial.
+		player.Hold(Player.ScreenPointOf("HUD_PrimaryWeaponButton"), 0.3f);
+		Assert.True(player.RunUntil(() => drone == null, 3f));
+		Assert.False(Overlay("GUI_SingleDrone").enabled);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
