@@ -26,8 +26,8 @@ namespace UnityEngine
 		static bool mouseSet, touchMouse;
 
 		// Real seconds a frame takes when Time.captureFramerate is not set.
-		public static float FrameTime = 1f / 30f;
-		public static int FrameCount { get; private set; }
+		internal static float FrameTime = 1f / 30f;
+		internal static int FrameCount { get; private set; }
 		public static bool Quitted { get; private set; }
 		// What the host reports as it happens: loads, addresses opened, quit, print() and script errors.
 		public static readonly List<string> Said = new List<string>();
@@ -73,7 +73,6 @@ namespace UnityEngine
 			Build(index);
 		}
 
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		// A finger can touch only the screen; the first touch drives the mouse (button 0 while it lasts).
 		public static void SetTouches(params Touch[] touches)
 		{

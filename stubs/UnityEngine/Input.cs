@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static bool GetButtonUp(string buttonName) { return !GetButton(buttonName) && Pressed(buttonName, lastButtons, lastKeys, lastMouse); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse && !lastMouse; }
-		public static Vector3 mousePosition { get { return mouseAt; } }
+		internal static Vector3 mousePosition { get { return mouseAt; } }
 
 		// A button is down when the host holds it, or its key or mouse button is down.
 		static bool Pressed(string name, HashSet<string> down, HashSet<KeyCode> keysDown, bool mouseDown)

@@ -25,7 +25,6 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static Object Instantiate(Object original) { return Host.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, position, rotation); }
 		public static void Destroy(Object obj) { Host.Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Host.Destroy(obj, t); }
@@ -70,13 +69,13 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return tag == t; }
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
 				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public T[] GetComponents<T>() where T : Component { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+		internal T[] GetComponents<T>() where T : Component { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(string className)
@@ -84,7 +83,7 @@ namespace UnityEngine
 			Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className) ?? a.GetType("UnityEngine." + className)).FirstOrDefault(x => x != null);
 			return AddComponent(t);
 		}
-		public Component AddComponent(Type type)
+		internal Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
@@ -97,11 +96,11 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
+		internal AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		internal Camera camera { get { return GetComponent<Camera>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
+		internal ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		// A name with '/' is a path from a root object.
 		public static GameObject Find(string name) { return Host.Find(name); }
@@ -196,7 +195,7 @@ namespace UnityEngine
 			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
-		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
+		internal Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -206,7 +205,7 @@ namespace UnityEngine
 			Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p);
 			return parentTransform == null ? local : parentTransform.TransformPoint(local);
 		}
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 inParent = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
 			Vector3 v = Quaternion.Inverse(localRotation) * (inParent - localPosition);

@@ -114,14 +114,14 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
+		internal Vector3 center;
 		public Vector3 size = Vector3.one;
 		internal override bool Bounds(out Vector3 min, out Vector3 max) { return Box(center, size * 0.5f, out min, out max); }
 	}
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
+		internal Vector3 center;
 		public float radius = 0.5f;
 		internal override bool Bounds(out Vector3 min, out Vector3 max)
 		{
@@ -183,7 +183,7 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+		internal Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 		public GameObject gameObject { get { Rigidbody r = rigidbody; return r != null ? r.gameObject : collider.gameObject; } }
 		public ContactPoint[] contacts { get; internal set; }
 	}

@@ -25,7 +25,7 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset;
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material() { }
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			name = source.name; color = source.color; mainTexture = source.mainTexture;
 			mainTextureScale = source.mainTextureScale; mainTextureOffset = source.mainTextureOffset;
@@ -48,7 +48,7 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[2];
+		internal Vector3[] positions = new Vector3[2];
 		internal override void OnCloned() { base.OnCloned(); positions = (Vector3[])positions.Clone(); }
 		public void SetPosition(int index, Vector3 position)
 		{
@@ -65,7 +65,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float duration = 1f;
-		public bool loop;
+		internal bool loop;
 		internal float startTime = float.NaN;
 		internal override void OnAdded() { startTime = Time.time; }
 		internal override void OnCloned() { startTime = Time.time; }
