@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,19 +24,36 @@ public class AudioDemoTests : Game
 		Assert.True(player.RunUntil(() => Player.Find("Enemy(Clone)") != null, 2f));
 	}
 
+	// Keeps the ship under the first enemy the spawner sends, with the arrow keys, until the condition
+	// holds; returns that enemy.
+	Transform SteerUnderAnEnemy(Func<Transform, bool> until)
+	{
+		Scenes.Start(Scenes.AudioDemo);
+		Transform ship = Player.Find("Player").transform, enemy = null;
+		Assert.True(player.RunUntil(() => (enemy = Player.Find("Enemy(Clone)")?.transform) != null, 2f));
+		Assert.True(player.RunUntil(() =>
+		{
+			Host.SetAxis("Horizontal", enemy == null ? 0f : Mathf.Clamp((enemy.position.x - ship.position.x) * 5f, -1f, 1f));
+			return until(enemy);
+		}, 5f));
+		Host.SetAxis("Horizontal", 0f);
+		return enemy;
+	}
+
 	[Fact]
 	public void ALaserDestroysAnEnemyWhoseExplosionIsRemovedWhenFinished()
 	{
-		Scenes.Start(Scenes.AudioDemo);
-		player.Run(0.1f);
-		GameObject prefab = All<MA_EnemySpawner>()[0].Enemy;
-		Transform ship = Player.Find("Player").transform;
-		var enemy = (GameObject)Object.Instantiate(prefab, ship.position + new Vector3(0, 4, 0), Quaternion.identity);
-		Host.SetMouse(Vector2.zero, true);
-		player.Run(0.05f);
-		Host.SetMouse(Vector2.zero, false);
-		Assert.True(player.RunUntil(() => enemy == null, 2f));
-		Assert.Null(Player.Find("Laser(Clone)"));
+		bool fired = false;
+		float height = 0f;
+		Transform enemy = SteerUnderAnEnemy(e =>
+		{
+			if (e == null) return true;
+			height = e.position.y;
+			if (!fired && e.position.y < Player.Find("Player").transform.position.y + 3f) { fired = true; player.Tap(new Vector2(640, 360)); }
+			return false;
+		});
+		// Enemies that get past the ship are removed below y -5; this one was shot down above it.
+		Assert.True(height > -3f);
 		Assert.NotNull(Player.Find("Explosion(Clone)"));
 		Assert.True(player.RunUntil(() => Player.Find("Explosion(Clone)") == null, 2f));
 	}
@@ -42,16 +61,11 @@ public class AudioDemoTests : Game
 	[Fact]
 	public void AShipHitByAnEnemyIsGoneForASecond()
 	{
-		Scenes.Start(Scenes.AudioDemo);
-		player.Run(0.1f);
-		GameObject prefab = All<MA_EnemySpawner>()[0].Enemy;
-		GameObject ship = Player.Find("Player");
-		Object.Instantiate(prefab, ship.transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
-		player.Run(0.2f);
-		Assert.False(ship.activeSelf);
+		GameObject ship = null;
+		SteerUnderAnEnemy(e => !(ship = Player.Find("Player")));
+		ship = Host.Objects.First(g => g.name == "Player");
 		player.Run(0.5f);
 		Assert.False(ship.activeSelf);
-		player.Run(0.6f);
-		Assert.True(ship.activeSelf);
+		Assert.True(player.RunUntil(() => ship.activeSelf, 0.7f));
 	}
 }

@@ -16,8 +16,10 @@ public class CameraTests : Game
 		Assert.StartsWith("music", music.clip.name);
 		Assert.Equal(0.06f, music.volume);
 		Assert.True(music.isPlaying);
-		Manager.SetMusic(0);
-		player.Run(0.1f);
+		// The pause menu's music button turns it off.
+		Tap("HUD_PauseButton");
+		Tap("HUD_MusicButton");
+		Tap("HUD_ResumeButton");
 		Assert.Equal(0f, music.volume);
 
 		Host.SetAxis("Mouse Y", 1f);

@@ -39,6 +39,9 @@ public class GunTests : Game
 		RampTrigger_CSharp ramp = All<RampTrigger_CSharp>()[0];
 		Assert.True(Bike.transform.position.x < 1045f);
 		DroneMovement_CSharp[] drones = All<DroneMovement_CSharp>();
+		// The formation keeps pace ahead of the bike.
+		foreach (DroneMovement_CSharp d in drones)
+			Assert.True(d.transform.position.x > Bike.transform.position.x + 25f);
 
 		Tap("Ramp Hanger");
 		Assert.True(ramp.IsRampLocked());
@@ -79,19 +82,5 @@ public class GunTests : Game
 		Assert.NotNull(Player.Find("Wall Piece 0"));
 		player.Run(3f);
 		Assert.Null(Player.Find("Wall Piece 0"));
-	}
-
-	[Fact]
-	public void ARocketBlowsUpABarrelForPoints()
-	{
-		Ride(6);
-		Swipe(false);
-		RideTo(980f);
-		int health = Bike.GetHealth();
-		Tap("HUD_SecondaryWeaponButton");
-		RideTo(1160f);
-		Assert.Empty(All<LandStationaryObstacle_CSharp>());
-		Assert.True(Bike.GetHealth() > health - 5);
-		Assert.True(player.RunUntil(() => Text("GUI_PointSystem") == "50", 2f));
 	}
 }

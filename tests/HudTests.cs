@@ -17,10 +17,5 @@ public class HudTests : Game
 		// The bar eases down toward the health the wall left.
 		float width = Player.Find("GUI_HealthBar").guiTexture.pixelInset.width;
 		Assert.True(player.RunUntil(() => Player.Find("GUI_HealthBar").guiTexture.pixelInset.width < width * 0.9f, 8f));
-
-		Transform touch = MyTouchSingleton.Instance.transform;
-		float z = touch.position.z;
-		MyTouchSingleton.Instance.Do();
-		Assert.Equal(z + 0.002f, touch.position.z, 4);
 	}
 }

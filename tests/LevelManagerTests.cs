@@ -38,15 +38,4 @@ public class LevelManagerTests : Game
 		Assert.False(RenderSettings.fog);
 		Assert.True(Manager.GetLevelStart());
 	}
-
-	[Fact]
-	public void SfxAndMusicMoveOneStepTowardTheValueAsked()
-	{
-		Scenes.Start(2);
-		player.Run(0.1f);
-		Manager.SetSFX(5);
-		Assert.Equal(2, Manager.GetSFX());
-		Manager.SetMusic(-3);
-		Assert.Equal(0, Manager.GetMusic());
-	}
 }

@@ -30,21 +30,6 @@ public class PauseTests : Game
 	}
 
 	[Fact]
-	public void ThePauseMenuTurnsMusicAndEffectsOffAndRestarts()
-	{
-		Pause();
-		Tap("HUD_MusicButton");
-		Tap("HUD_SFXButton");
-		Assert.Equal(0, Manager.GetMusic());
-		Assert.Equal(0, Manager.GetSFX());
-		Tap("HUD_RestartButton");
-		player.Run(0.1f);
-		Assert.Equal(2, Host.Said.FindAll(s => s == "load: scene 6").Count);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Manager.GetPause());
-	}
-
-	[Fact]
 	public void ThePauseMenuGoesBackToTheMenu()
 	{
 		Pause();

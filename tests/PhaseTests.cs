@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
@@ -87,11 +88,15 @@ public class PhaseTests : Game
 	public async Task ABikePastTheFinishLineEnteringTheKillZoneDoesNotHang()
 	{
 		Ride(6);
-		// A game that hangs never returns from the frame.
-		Task ride = Task.Run(() => player.RunUntil(() => Manager.GetPhaseEnd(), 60f));
-		Assert.Same(ride, await Task.WhenAny(ride, Task.Delay(TimeSpan.FromSeconds(60))));
+		// A game that hangs never returns from the frame; a ride the guard gives up on stops at its next
+		// frame, so it leaves the world to the tests after this one.
+		var stop = new CancellationTokenSource();
+		Task ride = Task.Run(() => player.RunUntil(() => stop.IsCancellationRequested || Manager.GetPhaseEnd(), 60f));
+		Task first = await Task.WhenAny(ride, Task.Delay(TimeSpan.FromSeconds(60)));
+		stop.Cancel();
+		Assert.Same(ride, first);
 		Assert.True(Manager.GetPhaseEnd());
-		Assert.True(Bike.transform.position.x > 3050f);
+		Assert.True(Bike.transform.position.x > 3350f);
 		Assert.Null(CameraScroll_CSharp.Instance.GetTarget());
 	}
 }

@@ -24,8 +24,10 @@ public class TitleTests : Game
 		Scenes.Start(1);
 		player.Run(0.5f);
 		LevelManager_CSharp.Instance.IsLoadingLevel();
-		player.Run(5f);
-		Assert.False(Fade.GetFadeOut());
+		player.Run(0.1f);
+		Assert.True(Fade.GetFadeOut());
+		Assert.True(player.RunUntil(() => !Fade.GetFadeOut(), 5f));
+		Assert.Equal(1f, Player.Find("Fade").guiTexture.color.a);
 	}
 }
 
