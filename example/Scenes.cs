@@ -47,6 +47,7 @@ public static class Scenes
 		Load(scene);
 	}
 
+	// A load takes effect at the end of a frame; the next frame starts the loaded scene's scripts.
 	static void Load(int scene)
 	{
 		Application.LoadLevel(scene);

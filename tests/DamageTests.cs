@@ -55,9 +55,11 @@ public class DamageTests : Game
 		Assert.True(Host.Objects.Any(g => g.name == "Bullet Explosion(Clone)"));
 	}
 
-	// Runs until the thing is gone; returns the health the bike lost in that frame.
-	int CostOf(GameObject thing, float seconds)
+	// Waits for the named thing, then runs until it is gone; returns the health the bike lost then.
+	int CostOf(string name, float seconds)
 	{
+		GameObject thing = null;
+		Assert.True(player.RunUntil(() => (thing = Player.Find(name)) != null, 20f));
 		int before = Bike.GetHealth();
 		Assert.True(player.RunUntil(() => { if (thing == null) return true; before = Bike.GetHealth(); return false; }, seconds));
 		return before - Bike.GetHealth();
@@ -81,10 +83,7 @@ public class DamageTests : Game
 		Assert.True(Bike.transform.position.x < shock.transform.position.x);
 		Assert.True(player.RunUntil(() => !Bike.bCanAccelerate, 5f));
 		Assert.Equal("purgeDamage", Player.Find("sphere").renderer.material.mainTexture.name);
-
-		GameObject grenade = null;
-		Assert.True(player.RunUntil(() => (grenade = Player.Find("Grenade(Clone)")) != null, 10f));
-		Assert.Equal(10, CostOf(grenade, 10f));
+		Assert.Equal(10, CostOf("Grenade(Clone)", 10f));
 	}
 
 	[Fact]
@@ -93,9 +92,7 @@ public class DamageTests : Game
 		Ride(6);
 		RideTo(2140f);
 		player.Hold(Player.ScreenPointOf("HUD_BoostButton"), 3f);
-		GameObject purge = null;
-		Assert.True(player.RunUntil(() => (purge = Player.Find("Purge(Clone)")) != null, 20f));
-		Assert.Equal(10, CostOf(purge, 5f));
+		Assert.Equal(10, CostOf("Purge(Clone)", 5f));
 	}
 
 	[Fact]
