@@ -460,18 +460,14 @@ public static class Scenes
 		};
 		foreach (var step in steps[scene])
 		{
-			var trigger = Obj("Tutorial Trigger", null, step.x, 0, 0);
-			Box(trigger, 4, 40, 40, true);
-			step.flag(Add<TutorialTrigger_CSharp>(trigger));
+			step.flag(Trigger<TutorialTrigger_CSharp>("Tutorial Trigger", step.x, 4, 40, 40));
 		}
 	}
 
 	// The track runs along +x; lanes are at z = 8, 0 and -8.
 	static void Track()
 	{
-		var start = Obj("Phase Start", null, 0, 0, 0);
-		Box(start, 20, 40, 40, true);
-		Add<PhaseStart_CSharp>(start);
+		Trigger<PhaseStart_CSharp>("Phase Start", 0, 20, 40, 40);
 
 		var road = Obj("Bridge Road Straight Collider", null, 2000, -8, 0);
 		Box(road, 4400, 8, 24);
@@ -484,7 +480,7 @@ public static class Scenes
 		Barrel(1150);
 		Spikes(1300);
 		MovingPlatform(1500);
-		SlowPatch("Sand Patch", 1750, 100).bIsSand = true;
+		Trigger<Sand_CSharp>("Sand Patch", 1750, 100, 10, 24).bIsSand = true;
 		var top = Obj("Sewer Top", null, 1850, 30, 0);
 		Box(top, 100, 4, 24);
 		Add<SewerTopCollider_CSharp>(top);
@@ -494,22 +490,22 @@ public static class Scenes
 		Acceltron(2050);
 		// The twister's stretch: it spawns behind the bike, gets ahead while oil holds the bike back,
 		// and stops to throw its grenades before it jumps lanes.
-		TwisterTrigger(2300);
-		SlowPatch("Oil Patch", 2500, 300).bIsOil = true;
-		var twisterJump = Obj("Twister Jump Trigger", null, 3000, 0, 0);
-		Box(twisterJump, 20, 60, 40, true);
-		Add<TwisterJumpTrigger>(twisterJump);
-		var check = Obj("Check Point", null, 2700, 0, 0);
-		Box(check, 4, 40, 40, true);
-		Add<CheckPoint_CSharp>(check);
+		Trigger<TwisterTrigger_CSharp>("Twister Trigger", 2300, 10, 40, 40).twisterPrefab = TwisterPrefab().transform;
+		Trigger<Sand_CSharp>("Oil Patch", 2500, 300, 10, 24).bIsOil = true;
+		Trigger<TwisterJumpTrigger>("Twister Jump Trigger", 3000, 20, 60, 40);
+		Trigger<CheckPoint_CSharp>("Check Point", 2700, 4, 40, 40);
 		Section();
 
-		var finish = Obj("Phase End", null, 3300, 0, 0);
-		Box(finish, 4, 40, 40, true);
-		Add<PhaseEnd_CSharp>(finish);
-		var fall = Obj("Kill Zone", null, 3360, 0, 0);
-		Box(fall, 20, 60, 60, true);
-		Add<StopCameraFollow_CSharp>(fall);
+		Trigger<PhaseEnd_CSharp>("Phase End", 3300, 4, 40, 40);
+		Trigger<StopCameraFollow_CSharp>("Kill Zone", 3360, 20, 60, 60);
+	}
+
+	// A trigger volume across the track at x, with the script that answers it.
+	static T Trigger<T>(string name, float x, float sx, float sy, float sz) where T : Component
+	{
+		var g = Obj(name, null, x, 0, 0);
+		Box(g, sx, sy, sz, true);
+		return Add<T>(g);
 	}
 
 	static GameObject DronePrefab()
@@ -635,13 +631,6 @@ public static class Scenes
 		Add<HangingBox_CSharp>(Obj("Hanging Box", section.transform, 40, 30, 20));
 	}
 
-	static Sand_CSharp SlowPatch(string name, float x, float length)
-	{
-		var sand = Obj(name, null, x, 0, 0);
-		Box(sand, length, 10, 24, true);
-		return Add<Sand_CSharp>(sand);
-	}
-
 	static void Acceltron(float x)
 	{
 		var acc = Obj("Acceltron", null, x, 0, 0);
@@ -735,13 +724,6 @@ public static class Scenes
 		var pivot = Obj("Gun Pivot", arm.transform);
 		Obj("Barrel", pivot.transform, 1, 0, 0);
 		return gun;
-	}
-
-	static void TwisterTrigger(float x)
-	{
-		var trigger = Obj("Twister Trigger", null, x, 0, 0);
-		Box(trigger, 10, 40, 40, true);
-		Add<TwisterTrigger_CSharp>(trigger).twisterPrefab = TwisterPrefab().transform;
 	}
 
 	// A track section that streams in the next one at its "Level End" and cleans itself up.
