@@ -80,6 +80,9 @@ public class Player
 
 	public static GameObject Find(string name) { return Host.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 
+	// On screen: an active object, and a GUI texture only while it is drawn.
+	public static bool Shown(string name) { GameObject g = Find(name); return g != null && (g.guiTexture == null || g.guiTexture.enabled); }
+
 	// Where a player would touch an object: the centre of a GUI texture, or where the main camera shows a
 	// world object.
 	public static Vector2 ScreenPointOf(string name)

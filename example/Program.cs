@@ -11,7 +11,7 @@
 // line (or the start). Commands: tap X Y | tap NAME, hold NAME|X Y SECONDS, swipe X1 Y1 X2 Y2,
 // axis NAME VALUE, button NAME down|up, key NAME down|up (a name may hold spaces: axis Mouse Y 1),
 // mouse X Y (the button stays as it is), click X Y. A line that can't be read is reported and skipped.
-// "scene N" and "wait NAME" (no time) wait until scene N has loaded or NAME is on screen. NAME is a GUI texture (its centre) or a world
+// "scene N" and "wait NAME" (no time) wait until scene N has loaded or NAME is on screen. NAME is a GUI texture (its centre, once drawn) or a world
 // object (where the camera shows it); a point off the screen finds nothing, as a finger can touch only the screen.
 using System;
 using System.Collections.Generic;
@@ -53,7 +53,7 @@ public static class Program
 				if (w.Length == 0) continue;
 				if (w[0] == "scene" || w[0] == "wait")
 				{
-					if (w[0] == "scene" ? Application.loadedLevel != int.Parse(w[1]) : Player.Find(string.Join(" ", w.Skip(1))) == null) break;
+					if (w[0] == "scene" ? Application.loadedLevel != int.Parse(w[1]) : !Player.Shown(string.Join(" ", w.Skip(1)))) break;
 					baseTime = Time.realtimeSinceStartup;
 					continue;
 				}

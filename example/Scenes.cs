@@ -415,8 +415,10 @@ public static class Scenes
 		HudButton("HUD_NextPhaseButton", h, t => t.bNextPhase = true, false);
 		HudButton("HUD_LevelEndRestartPhaseButton", h, t => t.bPhaseEndRestart = true, false);
 		HudButton("HUD_LevelEndGarageButton", h, t => t.bPhaseEndMenu = true, false);
-		foreach (string n in new[] { "HUD_BrakeButtonHighlight", "HUD_PrimaryWeaponButtonHighlight", "HUD_SecondaryWeaponButtonHighlight", "GUI_HealthBar", "GUI_Boost_Bar", "GUI_ProgressBar", "GUI_PlayerPosition", "GUI_Out Of Time" })
+		foreach (string n in new[] { "HUD_BrakeButtonHighlight", "HUD_PrimaryWeaponButtonHighlight", "HUD_SecondaryWeaponButtonHighlight", "GUI_Boost_Bar", "GUI_ProgressBar", "GUI_PlayerPosition", "GUI_Out Of Time" })
 			Gui(n, h);
+		// At full health GUITex_CSharp leaves the bar as the scene holds it: its own layout at full width.
+		Gui("GUI_HealthBar", h).pixelInset = new Rect(Screen.width * 0.2666f, -Screen.height * 0.9858f, Screen.width * 0.4651f, Screen.height * 0.02484f);
 		Add<GUI_Gradient_CSharp>(Gui("GUI_Layout_Base", h).gameObject);
 		foreach (string n in new[] { "GUI_PauseMenuButtons", "GUI_LevelEnd", "GUI_NextPhaseLocked", "GUI_StartMenu", "GUI_Combo" })
 			Gui(n, h, false);
@@ -471,7 +473,8 @@ public static class Scenes
 
 		var road = Obj("Bridge Road Straight Collider", null, 2000, -8, 0);
 		Box(road, 4400, 8, 24);
-		Obj("Bridge Road Straight Side Collider", null, 2000, -4, 14).AddComponent<BoxCollider>().size = new Vector3(4400, 8, 4);
+		foreach (float z in new[] { 14f, -14f })
+			Obj("Bridge Road Straight Side Collider", null, 2000, -4, z).AddComponent<BoxCollider>().size = new Vector3(4400, 8, 4);
 
 		DroneOutlet(300);
 		LockRamp(1050);
@@ -695,7 +698,7 @@ public static class Scenes
 		Body(purge, mass: 10f);
 		Box(purge, 1, 1, 1);
 		var sparkRight = Obj("Spark Right", purge.transform);
-		// The spark meets the road's side collider; the shock, stretched back from it, spans the road.
+		// Each spark meets a side of the road; the shock, stretched back from the right side, spans the road.
 		Box(sparkRight, 1, 1, 1, true);
 		var scale = Obj("PurgeScalePivot", sparkRight.transform, 0, 2, 0);
 		var shock = Obj("Purge Shock", scale.transform, 0, 0, 0.5f);
@@ -705,6 +708,7 @@ public static class Scenes
 		Add<PurgeShockActivate_CSharp>(shock);
 		Add<PurgeActivate_CSharp>(sparkRight).speed = 40f;
 		var sparkLeft = Obj("Spark Left", purge.transform);
+		Box(sparkLeft, 1, 1, 1, true);
 		Add<PurgeActivate_CSharp>(sparkLeft).speed = -40f;
 		var behaviour = Add<PurgeBehaviour_CSharp>(purge);
 		behaviour.sparkRight = sparkRight.transform;
