@@ -141,6 +141,14 @@ public class AcceltronMove_CSharp : MonoBehaviour {
 		damp				=	0.3f;
 		
 		AcceltronControl();
+		
+		// Within 0.01 of the start height (the easing itself never quite arrives), the loop stops
+		// and the wall rests.
+		if(Mathf.Abs(newPosition	-	moveDown)	<	0.01f)
+		{
+			audio.enabled	=	false;
+			bTimeUp			=	false;
+		}
 	}
 	
 	void AnimationControl()

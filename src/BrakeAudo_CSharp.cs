@@ -14,7 +14,7 @@ public class BrakeAudo_CSharp : MonoBehaviour {
 	void BrakeAudio() {
 		// Plays only while braking on the ground; pauses when accelerating, airborne, between
 		// phases or dead.
-		if (BikeController_CSharp.Instance.GetFMA() < 0 && !audio.isPlaying && BikeController_CSharp.Instance.rearWheel.isGrounded) {
+		if (BikeController_CSharp.Instance.GetFMA() < 0 && !audio.isPlaying && BikeController_CSharp.Instance.rearWheel.isGrounded && !LevelManager_CSharp.Instance.GetPhaseEnd() && !LevelManager_CSharp.Instance.GetPhaseStart() && !LevelManager_CSharp.Instance.IsDead()) {
 			audio.Play();
 		} else if (BikeController_CSharp.Instance.GetFMA() > 0 || ! BikeController_CSharp.Instance.rearWheel.isGrounded || LevelManager_CSharp.Instance.GetPhaseEnd() || LevelManager_CSharp.Instance.GetPhaseStart() || LevelManager_CSharp.Instance.IsDead())  {
 			audio.Pause();

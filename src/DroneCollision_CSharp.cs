@@ -52,8 +52,8 @@ public class DroneCollision_CSharp : MonoBehaviour
 	void explosionSequence()
 	{
 		audio.enabled = true;
-		// This sound may be cut off because the source's object is destroyed just after.
-		audio.PlayOneShot(explosionAudio);
+		// Played at the drone's position, so the sound outlives the drone destroyed just after.
+		AudioSource.PlayClipAtPoint(explosionAudio, transform.position, audio.volume);
 		
 		Transform explotionClone = (Transform)Instantiate(obstacleExplosion, gameObject.transform.position, Quaternion.identity);
 		Destroy(gameObject);

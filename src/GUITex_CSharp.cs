@@ -315,7 +315,7 @@ public class GUITex_CSharp : MonoBehaviour {
 		// shown.
 		ShowCombo(0);
 		
-		presentBoost = fullBoost;
+		presentBoost = 100;
 		
 		bCanBoost = true;
 		bReachedMaxBoost = false;

@@ -105,8 +105,11 @@ public class LockAnimation_CSharp : MonoBehaviour {
 		if(LevelManager_CSharp.Instance.IsTutorialPhase()){
 			if(Tutorials_CSharp.Instance.bRamp){
 				// In the ramp tutorial the pulse speeds from 3 to 15 to draw attention; it returns
-				// to 3 outside tutorial phases.
+				// to 3 once that step ends and outside tutorial phases.
 				speed = 15f;
+			}
+			else{
+				speed = 3f;
 			}
 		}
 		// return to original speed

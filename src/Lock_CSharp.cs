@@ -308,8 +308,8 @@ public class Lock_CSharp : MonoBehaviour
                         lockedObjectsCount++;
 
                         // In the tutorial, a drone only enters its locked state after the tutorial
-                        // allows shooting. After that, bHasRunOnce keeps later locks working. The
-                        // slot and count are used either way.
+                        // allows shooting. After that, bHasRunOnce keeps later locks working. Until
+                        // then the slot is given back.
                         if (LevelManager_CSharp.Instance.IsTutorialPhase() == true)
                         {
                             if (Tutorials_CSharp.Instance.bShootDrone == true || bHasRunOnce == true)
@@ -317,6 +317,10 @@ public class Lock_CSharp : MonoBehaviour
                                 // The drone receives its 1-based lock order.
                                 lockedDrone.LockDrone(true, lockedObjectsCount);
                                 bHasRunOnce = true;
+                            }
+                            else
+                            {
+                                lockedObjectsCount--;
                             }
                         }
                         else

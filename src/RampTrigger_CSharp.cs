@@ -54,13 +54,14 @@ public class RampTrigger_CSharp : MonoBehaviour {
 			lockAnimationScript.IsLocked(bLocked);
 		}
 		// The trigger is removed once the bike is within 5 units of it on x, so a ramp not yet
-		// fired stays attached.
+		// fired stays attached; its danger warning goes with it.
 		if(BikeController_CSharp.Instance.bikePosition.x+5f > transform.position.x)
 		{
 			if(LevelManager_CSharp.Instance.IsTutorialPhase())
 			{
 				Tutorials_CSharp.Instance.StopTutorial();
 			}
+			GUITex_CSharp.Instance.Danger(false);
 			Destroy(gameObject);
 		}
 		if(bCheck) CheckForBike();
@@ -69,8 +70,8 @@ public class RampTrigger_CSharp : MonoBehaviour {
 	void CheckForBike()
 	{
 		float distance = gameObject.transform.position.x-BikeController_CSharp.Instance.bikePosition.x;
-		// Danger shows while the bike is 0 to 600 units before the trigger and clears for good
-		// once it is 100 units past.
+		// Danger shows while the bike is 0 to 600 units before the trigger; Update clears it when
+		// it removes the trigger, before the bike is 100 units past.
 		if(distance > 0 && distance < 600f) GUITex_CSharp.Instance.Danger(true);
 		else if(distance < -100)
 		{

@@ -110,9 +110,9 @@ public class Secondary_Weapon_CSharp : MonoBehaviour {
 				position.x = Mathf.Lerp(position.x, weaponXRestPoint, timer);
 				rocketLauncherCover.localRotation = Quaternion.Slerp(rocketLauncherCover.localRotation, atRestCoverAngle, timer);
 				transform.localPosition = position;
-				// The cycle ends here, which clears bActivate so FireWeapon can trigger the next
-				// shot.
-				if(Mathf.Abs(transform.localPosition.x) > 0.6f)
+				// The cycle ends here, once the holster is back near rest, which clears bActivate
+				// so FireWeapon can trigger the next shot.
+				if(Mathf.Abs(transform.localPosition.x) < 0.6f)
 				{
 					launcherPosition.x = barrelXRestPoint;
 					position.x = weaponXRestPoint;

@@ -60,8 +60,7 @@ public class ShieldCollision_CSharp : MonoBehaviour
         }
 
         // The velocity factor depends on the physics step: with the default 0.02 s step, 45 * 0.02
-        // = 0.9 keeps 90 percent of the speed, and 120 * 0.02 = 2.4 would more than double it.
-        // Changing fixedDeltaTime changes these results.
+        // = 0.9 keeps 90 percent of the speed. Changing fixedDeltaTime changes these results.
         if(hit.CompareTag("Wall"))
         {
             //Get a reference to the WallCollision_CSharp script
@@ -83,7 +82,7 @@ public class ShieldCollision_CSharp : MonoBehaviour
             shieldScript.AnimateShield();
         }
 
-        // Costs 10 health and scales velocity by 120 * fixedDeltaTime, the same as grenades and
+        // Costs 10 health and scales velocity by 45 * fixedDeltaTime, the same as grenades and
         // purges.
         if(hit.CompareTag("Drone"))
         {
@@ -97,7 +96,7 @@ public class ShieldCollision_CSharp : MonoBehaviour
             bikeHealth = bikeHealth - 10;
 
             //Bike velocity slows down further
-            bikeSingleton.SetVelocity(bikeSingleton.GetVelocity() * (120 * Time.fixedDeltaTime));
+            bikeSingleton.SetVelocity(bikeSingleton.GetVelocity() * (45 * Time.fixedDeltaTime));
 
             //Animate the shield
             shieldScript.AnimateShield();
@@ -129,7 +128,7 @@ public class ShieldCollision_CSharp : MonoBehaviour
             bikeHealth = bikeHealth - 10;
 
             //Bike velocity slows down further
-            bikeSingleton.SetVelocity(bikeSingleton.GetVelocity() * (120 * Time.fixedDeltaTime));
+            bikeSingleton.SetVelocity(bikeSingleton.GetVelocity() * (45 * Time.fixedDeltaTime));
 
             //Animate the shield
             shieldScript.AnimateShield();
@@ -147,7 +146,7 @@ public class ShieldCollision_CSharp : MonoBehaviour
             bikeHealth = bikeHealth - 10;
 
             //Bike velocity slows down further
-            bikeSingleton.SetVelocity(bikeSingleton.GetVelocity() * (120 * Time.fixedDeltaTime));
+            bikeSingleton.SetVelocity(bikeSingleton.GetVelocity() * (45 * Time.fixedDeltaTime));
 
             //Animate the shield
             shieldScript.AnimateShield();

@@ -43,8 +43,8 @@ public class SpeedBuster_CSharp : MonoBehaviour
 	// Vector targets for the extended tube and rotor scale
 	private Vector3 extensionTargetPoint;
 	/// <summary>
-	/// Full-size rotor scale; replaced with the small retract scale once the rotor reaches it, so
-	/// DeActivateSpeedBuster shrinks toward the new value.
+	/// Full-size rotor scale while activating; DeActivateAcceltron sets the small retract scale,
+	/// so DeActivateSpeedBuster shrinks toward it.
 	/// </summary>
 	private Vector3 rotorScaleTarget = new Vector3(0.58f, 0.58f, 0.02f);
 	
@@ -142,11 +142,13 @@ public class SpeedBuster_CSharp : MonoBehaviour
 	public void ActivateAcceltron()
 	{
 		bActivate = true;
+		rotorScaleTarget = new Vector3(0.58f, 0.58f, 0.02f);
 	}
 	public void DeActivateAcceltron()
 	{
 		bActivate = false;
 		bDeActivate = true;
+		rotorScaleTarget = new Vector3(0.1f, 0.1f, 0.02f);
 	}
 	public bool BusterActivated()
 	{
@@ -265,8 +267,8 @@ public class SpeedBuster_CSharp : MonoBehaviour
 	}
 	void DeActivateSpeedBuster()
 	{
-		// Retracts scale and tube together each frame; the stage flags are not reset, so a later
-		// activation resumes from where the flags were left.
+		// Retracts scale and tube together each frame. Once retracted, the rotor stops and the
+		// sequence starts again from the speed buster rotation on the next activation.
 		rotor.localScale = Vector3.Lerp ( rotor.localScale, rotorScaleTarget, moveStep);
 
 			// Change the position of the extension component. Pivot wise, move it back so that the extension component
@@ -286,6 +288,12 @@ public class SpeedBuster_CSharp : MonoBehaviour
 		if (Mathf.Abs(rotor.localScale.x - rotorScaleTarget.x) < 0.01f)
 			{
 				bDeActivate = false;
+				bTarget = false;
+				bSpeedBusterRotate = true;
+				if(transform.parent.name == "Turret 2")
+				{
+					audio.enabled = false;
+				}
 			}
 	}
 	

@@ -84,10 +84,11 @@ public class SpikesEnable_CSharp : MonoBehaviour
             if(spikes.gameObject.name == "Spike Pivot")
             {
                 //Increment the spike animation using Lerp
-                spikeScale.y = Mathf.Lerp(spikeScale.y, maxSpikeScale, Time.deltaTime);
-                // Lerp by deltaTime approaches 1.5 exponentially and never quite reaches it; at 60
-                // fps each frame closes about 1.7 percent of the remaining gap.
-                spikeScale.z = Mathf.Lerp(spikeScale.z, maxSpikeScale, Time.deltaTime);
+                spikeScale.y = Mathf.Lerp(spikes.localScale.y, maxSpikeScale, Time.deltaTime);
+                // Each pivot eases from its own scale. Lerp by deltaTime approaches 1.5
+                // exponentially and never quite reaches it; at 60 fps each frame closes about 1.7
+                // percent of the remaining gap.
+                spikeScale.z = Mathf.Lerp(spikes.localScale.z, maxSpikeScale, Time.deltaTime);
 
                 //Pass the transform to get animated for the game
                 spikes.localScale = spikeScale;

@@ -18,8 +18,9 @@ public class boostAudio_CSharp : MonoBehaviour {
 
 	void BoostAudio()
 	{
-		// Plays only while boosting and resumes a paused clip rather than restarting it.
-		if( BikeController_CSharp.Instance.bBoost && !audio.isPlaying)
+		// Plays only while boosting in a running phase and resumes a paused clip rather than
+		// restarting it.
+		if( BikeController_CSharp.Instance.bBoost && !audio.isPlaying && !LevelManager_CSharp.Instance.GetPhaseEnd() && !LevelManager_CSharp.Instance.GetPhaseStart() && !LevelManager_CSharp.Instance.IsDead())
 			audio.Play();
 		else if( !BikeController_CSharp.Instance.bBoost || LevelManager_CSharp.Instance.GetPhaseEnd() || LevelManager_CSharp.Instance.GetPhaseStart() || LevelManager_CSharp.Instance.IsDead())
 			audio.Pause();

@@ -55,13 +55,16 @@ public class DamageTests : Game
 		Assert.True(Host.Objects.Any(g => g.name == "Bullet Explosion(Clone)"));
 	}
 
-	// Waits for the named thing, then runs until it is gone; returns the health the bike lost then.
+	// Waits for the named thing, then runs until it is gone; checks that the hit slowed the bike and
+	// returns the health the bike lost then.
 	int CostOf(string name, float seconds)
 	{
 		GameObject thing = null;
 		Assert.True(player.RunUntil(() => (thing = Player.Find(name)) != null, 20f));
 		int before = Bike.GetHealth();
-		Assert.True(player.RunUntil(() => { if (thing == null) return true; before = Bike.GetHealth(); return false; }, seconds));
+		float speed = 0f;
+		Assert.True(player.RunUntil(() => { if (thing == null) return true; before = Bike.GetHealth(); speed = Bike.rigidbody.velocity.x; return false; }, seconds));
+		Assert.True(Bike.rigidbody.velocity.x < speed);
 		return before - Bike.GetHealth();
 	}
 

@@ -74,6 +74,9 @@ public class GunTests : Game
 		RideTo(750f);
 		int health = Bike.GetHealth();
 		Tap("HUD_SecondaryWeaponButton");
+		// The launcher is ready again only once its holster is back near rest.
+		Assert.True(player.RunUntil(() => !Bike.RLauncherActive(), 2f));
+		Assert.True(Mathf.Abs(Player.Find("Right Holster").transform.localPosition.x) < 0.6f);
 		RideTo(1000f);
 		Assert.Empty(All<WallCollision_CSharp>());
 		Assert.True(Bike.GetHealth() > health - 15);

@@ -24,8 +24,17 @@ public class SoundTests : Game
 	public void EffectsAreSilentOnceThePhaseHasEnded()
 	{
 		Ride(6);
+		RideTo(3250f, 60f);
+		player.Hold(Player.ScreenPointOf("HUD_BoostButton"), 5f);
 		Assert.True(player.RunUntil(() => Manager.GetPhaseEnd(), 60f));
 		player.Run(0.1f);
 		Assert.Equal(0f, AudioHolder_CSharp.Instance.GetFXVolume());
+		// A boost held over the finish line stays silent.
+		AudioSource boost = Player.Find("Boost Audio").GetComponent<AudioSource>();
+		for (int i = 0; i < 2; i++)
+		{
+			player.Frame();
+			Assert.False(boost.isPlaying);
+		}
 	}
 }

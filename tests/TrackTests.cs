@@ -23,6 +23,13 @@ public class TrackTests : Game
 		Assert.True(player.RunUntil(() => Bike.GetLaneNumber() == 0 && Bike.bReachedZPoint, 5f));
 		Assert.Equal(0f, Bike.transform.position.z, 3);
 		Assert.True(Bike.bCanControl);
+
+		// The fast bike is through before the busters' rotors come out, and they stay in; the wall sinks
+		// back and its sound stops once it is down.
+		Transform rotor = Player.Find("Turret 2").transform.Find("Base Rotator/Speed Buster Pivot/Rotor Pivot/Rotor Holder/Rotor Barrel/Rotor Extension/Rotor");
+		player.Hold(Player.ScreenPointOf("HUD_BrakeButton"), 30f);
+		Assert.True(player.RunUntil(() => wall.position.y < -29.9f && !wall.audio.enabled, 30f));
+		Assert.True(rotor.localScale.x < 0.11f);
 	}
 
 	[Fact]
