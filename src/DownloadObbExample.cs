@@ -6,6 +6,7 @@ public class DownloadObbExample : MonoBehaviour
 	// main expansion path
 	private string expPath;
 	private bool downloadStarted = false;
+	private bool fetchStarted = false;
 	private bool alreadyLogged = false;
 	private void OnGUI() {
 		if (!GooglePlayDownloader.RunningOnAndroid())
@@ -31,7 +32,9 @@ public class DownloadObbExample : MonoBehaviour
 					StartCoroutine (loadLevel ());
 				}
 			}
-			if (mainPath == null && mainPath == null) {
+			// A missing main file is fetched once; loading then waits for it.
+			if (mainPath == null && !fetchStarted) {
+				fetchStarted = true;
 				GooglePlayDownloader.FetchOBB();
 				StartCoroutine (loadLevel ());
 			}

@@ -593,9 +593,8 @@ public class LevelManager_CSharp : MonoBehaviour {
 			frameRate = 33;
 			
 		}
-		// With captureFramerate set, game time advances 1/frameRate per frame regardless of real
-		// time. At 37 that is about 0.027 s per frame.
-		Time.captureFramerate = frameRate;
+		// Caps the frame rate; game time still follows real time on a device that renders slower.
+		Application.targetFrameRate = frameRate;
 		//***************************************************
 	}
 

@@ -7,11 +7,10 @@ public class MA_EnemyOne : MonoBehaviour {
 	void Awake(){
 		useGUILayout = false;
 		trans = transform;
-		// The step is fixed from the Awake frame's deltaTime, so later movement per second depends
-		// on frame rate.
-		speed = Random.Range(-3, -8) * Time.deltaTime;
+		// Speeds are per second; Update scales them by each frame's deltaTime.
+		speed = Random.Range(-3, -8);
 		// The int overload excludes the maximum, so this gives -3 to 2.
-		horizSpeed = Random.Range(-3, 3) * Time.deltaTime;
+		horizSpeed = Random.Range(-3, 3);
 	}
 	void OnCollisionEnter(Collision collision)
 	{
@@ -20,8 +19,8 @@ public class MA_EnemyOne : MonoBehaviour {
 	}
 	void Update() {
 		Vector3 screenPosition = trans.position;
-		screenPosition.x += horizSpeed;
-		screenPosition.y += speed;
+		screenPosition.x += horizSpeed * Time.deltaTime;
+		screenPosition.y += speed * Time.deltaTime;
 		trans.position = screenPosition;
 		// spin
 		trans.Rotate(Vector3.down * 300f * Time.deltaTime);

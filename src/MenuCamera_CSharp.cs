@@ -187,7 +187,8 @@ public class MenuCamera_CSharp : MonoBehaviour
     {
         SplineMovement(lookAtUpgradePosition, upgradeViewPosition);
 
-        if (transform.position.x > upgradeViewPosition.x - 0.5f)
+        // The upgrade view shares the start view's x, so arrival is checked on z.
+        if (transform.position.z > upgradeViewPosition.z - 0.5f)
         {
             bGoUpgrade = false;
             bAtUpgrade = true;

@@ -95,6 +95,7 @@ public class MenuScreen_Control_CSharp : MonoBehaviour {
 			
 			hideAlpha.a = 0;
 			showAlpha.a = fullAlpha.a;
+			currAlpha.a = 0;
 			
 			childLayers = GetComponentsInChildren<Renderer>();
 			

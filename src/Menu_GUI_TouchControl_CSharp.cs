@@ -93,6 +93,7 @@ public class Menu_GUI_TouchControl_CSharp : MonoBehaviour {
 			}
 			else if(currTouch.phase == TouchPhase.Ended && !menuGUIAnimSingleton.bInTransition)
 			{
+				guiTexture.color = unselectAlpha;
 				if(bIsMission)
 				{
 					menuGUIAnimSingleton.ActivateLevels();

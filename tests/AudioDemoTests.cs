@@ -22,6 +22,18 @@ public class AudioDemoTests : Game
 		player.Run(0.2f);
 		Assert.True(laser.position.y > y);
 		Assert.True(player.RunUntil(() => Player.Find("Enemy(Clone)") != null, 2f));
+		// An enemy falls as fast, in units a second of game time, at twice the frame rate.
+		Transform enemy = Player.Find("Enemy(Clone)").transform;
+		float[] speeds = new float[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Time.captureFramerate = 30 * (i + 1);
+			y = enemy.position.y;
+			float time = Time.time;
+			player.Run(0.5f);
+			speeds[i] = (y - enemy.position.y) / (Time.time - time);
+		}
+		Assert.Equal(speeds[0], speeds[1], 1);
 	}
 
 	// Keeps the ship under the first enemy the spawner sends, with the arrow keys, until the condition

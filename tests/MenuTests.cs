@@ -91,7 +91,7 @@ public class MenuTests : Game
 		Assert.Equal(0, Manager.GetSFX());
 		Assert.Equal(0, Manager.GetMusic());
 		Assert.Equal(2, Manager.GetQuality());
-		Assert.Equal(25, Time.captureFramerate);
+		Assert.Equal(25, Application.targetFrameRate);
 		Assert.Equal("blankSelectTex", Player.Find("GUI_SFX2").guiTexture.texture.name);
 		TapWhenIdle("GUI_SFX1");
 		Assert.Equal(1, Manager.GetSFX());

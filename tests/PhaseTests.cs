@@ -70,6 +70,10 @@ public class PhaseTests : Game
 	{
 		Ride(6);
 		player.Hold(Player.ScreenPointOf("HUD_BrakeButton"), 400f);
+		// The clock counts the player's seconds on a device that renders slower than the chosen frame rate.
+		float clock = float.Parse(Text("GUI_Timer"));
+		player.Run(2f);
+		Assert.InRange(clock - float.Parse(Text("GUI_Timer")), 1.9f, 2.1f);
 		Assert.True(player.RunUntil(() => Manager.GetTimeRemaining() >= 0f && Text("GUI_Timer").StartsWith("49"), 400f));
 		Assert.Equal(Color.yellow.g, Player.Find("GUI_Timer").guiText.color.g);
 		Assert.True(player.RunUntil(() => Manager.IsTimeOut(), 60f));

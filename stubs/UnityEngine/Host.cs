@@ -25,7 +25,7 @@ namespace UnityEngine
 		static GameObject hover, pressed;
 		static bool mouseSet, touchMouse;
 
-		// Real seconds a frame takes when Time.captureFramerate is not set.
+		// Real seconds the device takes to render a frame; Application.targetFrameRate may only slow it.
 		internal static float FrameTime = 1f / 30f;
 		internal static int FrameCount { get; private set; }
 		public static bool Quitted { get; private set; }
@@ -60,7 +60,7 @@ namespace UnityEngine
 			Input.current = new Touch[0]; Input.axes.Clear(); Input.buttons.Clear(); Input.lastButtons.Clear(); Input.keys.Clear(); Input.lastKeys.Clear();
 			Input.mouse = Input.lastMouse = false; mouseSet = touchMouse = false; hover = pressed = null; Input.settings.Clear();
 			Screen.width = 1280; Screen.height = 720;
-			Application.loadedLevel = 0;
+			Application.loadedLevel = 0; Application.targetFrameRate = -1;
 			Random.seed = 0;
 			Physics.Reset();
 			fixedTime = 0; FrameCount = 0; pendingLoad = -1; batch = 0; Quitted = false;
@@ -111,9 +111,10 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			if (Quitted) return;
-			float dt = Time.captureFramerate > 0 ? 1f / Time.captureFramerate : FrameTime;
+			float dt = Application.targetFrameRate > 0 ? Math.Max(FrameTime, 1f / Application.targetFrameRate) : FrameTime;
 			Time.realtimeSinceStartup += dt;
-			Time.frameDelta = dt * Time.timeScale;
+			// With captureFramerate set, game time advances 1/captureFramerate a frame, whatever real time passed.
+			Time.frameDelta = (Time.captureFramerate > 0 ? 1f / Time.captureFramerate : dt) * Time.timeScale;
 			Time.time += Time.frameDelta;
 
 			RunStarts();
